@@ -1,0 +1,41 @@
+using UnityEngine;
+
+public class BoosterPannelCam : MonoBehaviour {
+
+	Transform[] tt;
+	public static BoosterPannelCam obj;
+
+
+	// Use this for initialization
+	void Start () {
+
+		obj = this;
+	
+	}
+	
+	void OnEnable()
+	{
+
+	}
+/// <summary>
+/// Moves this object and all its children to layer 10, so whichever camera culls that layer renders
+/// them. GetComponentsInChildren also returns this object's own transform.
+/// </summary>
+void AfterHelp()
+	{
+
+		
+		gameObject.layer=10;
+
+		tt=gameObject.transform.GetComponentsInChildren<Transform>();
+
+		foreach(Transform t in tt)
+		{
+
+			t.gameObject.layer=10;
+
+		}
+
+		
+	}
+}
