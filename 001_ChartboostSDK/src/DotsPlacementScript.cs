@@ -87,7 +87,7 @@ public class DotsPlacementScript : MonoBehaviour {
 	void EnableMe()
 	{
 		GameManager.gameStarted=true;
-		gameObject.GetComponent<LevelCompleteScriptNSR>().enabled=true;
+		gameObject.GetComponent<levelCompleteScriptNSR>().enabled=true;
 		if(GameManager.StoryLevel)
 			tapParticleedit.obj.TapParticleEnable();
 

@@ -53,6 +53,8 @@ public class SliderControlHorizontal : MonoBehaviour {
 	public static string beatedPushtoken = "APA91bF";
 	public static string beatedPicurl = string.Empty;
 	public static bool CameFromLevelComplete=false;
+	public static float vOffselt, hOffselt, currentFingerPosX;
+	public static int TapDots; public static bool UseParticles;
 	
 	void Awake()
 	{

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+// Added to each dot by DotsPlacementScript.
+public class ColliderDetection : MonoBehaviour {
+}

@@ -1,0 +1,4 @@
+public enum M3MEvents {
+	COINS_UPDATED,
+	POWERUP_BUY_STATUS
+}

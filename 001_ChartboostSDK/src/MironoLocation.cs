@@ -1,0 +1,5 @@
+using Parse;
+
+public static class MironoLocation {
+	public static ParseGeoPoint myGeoPoint;
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+// The level-complete scene. The score slider sets showFBCompareScreen when the player beat a
+// friend; next then shows the beat-a-friend popup instead of going back to the level map.
+public class levelCompleteScriptNSR : MonoBehaviour {
+
+	public static levelCompleteScriptNSR obj;
+
+	public bool showFBCompareScreen;
+
+	void Awake ()
+	{
+		obj = this;
+	}
+
+	public void ShowFBpopup ()
+	{
+		LcFBShare.Obj.ShowFBpopupLc (SliderControlHorizontal.beatedScore, SliderControlHorizontal.beatedPersonName, SliderControlHorizontal.beatedPic);
+	}
+}

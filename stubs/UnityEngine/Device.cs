@@ -1,0 +1,98 @@
+// Stand-in for Unity's engine device parts: Application, SystemInfo, Debug, AndroidJavaObject/Class, plus the recorded Device state.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
+
+namespace UnityEngine
+{
+	public static class Device
+	{
+		public static readonly List<string> Log = new List<string>();
+		public static readonly HashSet<string> Installed = new HashSet<string>(
+			(Environment.GetEnvironmentVariable("DEVICE_INSTALLED") ?? "").Split(',').Select(s => s.Trim()).Where(s => s != ""));
+		public static string PromoCode = Environment.GetEnvironmentVariable("DEVICE_PROMO_CODE");
+		public static bool QuitRequested;
+		public static bool IsInstalled(string pkg) { return pkg != null && Installed.Contains(pkg); }
+		public static void Record(string what)
+		{
+			Log.Add(what);
+			Console.WriteLine("[device] " + what);
+		}
+	}
+
+	public enum RuntimePlatform { WindowsEditor = 7, Android = 11, IPhonePlayer = 8 }
+
+	public static class Application
+	{
+		public static string loadedLevelName { get; internal set; } = "";
+		public static int loadedLevel { get { return EngineHost.SceneNames == null ? 0 : Math.Max(0, EngineHost.SceneNames.IndexOf(loadedLevelName)); } }
+		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
+		public static bool isEditor { get { return false; } }
+		public static bool isLoadingLevel { get { return EngineHost.pendingScene != null; } }
+
+		public static void LoadLevel(string name) { EngineHost.pendingScene = name; }
+		public static void LoadLevel(int index)
+		{
+			var names = EngineHost.SceneNames;
+			if (names != null && index >= 0 && index < names.Count) LoadLevel(names[index]);
+			else Debug.Log("Application.LoadLevel(" + index + "): no scene with that index");
+		}
+
+		public static void OpenURL(string url)
+		{
+			Device.Record("OpenURL " + url);
+			int i = url.IndexOf("id=", StringComparison.Ordinal);
+			if ((url.StartsWith("market://details") || url.Contains("play.google.com/store/apps/details")) && i >= 0)
+				Device.Installed.Add(url.Substring(i + 3).Split('&')[0]);
+		}
+
+		public static void Quit()
+		{
+			Device.QuitRequested = true;
+			Device.Record("Quit");
+		}
+	}
+
+	public static class SystemInfo
+	{
+		public static string deviceUniqueIdentifier
+		{
+			get
+			{
+				string id = Environment.GetEnvironmentVariable("GAME_DEVICE_ID");
+				if (!string.IsNullOrEmpty(id)) return id;
+				byte[] h = MD5.HashData(Encoding.UTF8.GetBytes(Environment.MachineName));
+				return Convert.ToHexString(h).ToLowerInvariant();
+			}
+		}
+		public static string deviceModel { get { return "Stand-in device"; } }
+	}
+
+	public static class Debug
+	{
+		public static void Log(object message) { Console.WriteLine(Text(message)); }
+		public static void Log(object message, Object context) { Log(message); }
+		public static void LogError(object message) { Console.WriteLine(Text(message)); }
+		public static void LogError(object message, Object context) { LogError(message); }
+		public static void LogWarning(object message) { Console.WriteLine(Text(message)); }
+		public static void LogWarning(object message, Object context) { LogWarning(message); }
+		public static void LogException(Exception e) { EngineHost.Report(e); }
+		static string Text(object m) { return m == null ? "Null" : m.ToString(); }
+	}
+
+	public class AndroidJavaObject : IDisposable
+	{
+		protected readonly string className;
+		public AndroidJavaObject(string className, params object[] args) { this.className = className; }
+		public void CallStatic(string methodName, params object[] args) { Device.Record("CallStatic " + className + "." + methodName + "(" + string.Join(", ", args ?? new object[0]) + ")"); }
+		public void Call(string methodName, params object[] args) { Device.Record("Call " + className + "." + methodName + "(" + string.Join(", ", args ?? new object[0]) + ")"); }
+		public void Dispose() { }
+	}
+
+	public class AndroidJavaClass : AndroidJavaObject
+	{
+		public AndroidJavaClass(string className) : base(className) { }
+	}
+}

@@ -1,0 +1,88 @@
+// Stand-in for Unity's engine asset part: Resources.Load from a Resources folder, TextAsset, Texture/Texture2D, Sprite, Material, AudioClip.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public class TextAsset : Object
+	{
+		string content = "";
+		public TextAsset() { }
+		public TextAsset(string text) { content = text; }
+		public string text { get { return content; } }
+		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(content); } }
+		public override string ToString() { return content; }
+	}
+
+	public class Texture : Object
+	{
+		public Texture() { name = ""; }
+		public int width { get; protected set; } = 2;
+		public int height { get; protected set; } = 2;
+	}
+
+	public class Texture2D : Texture
+	{
+		public Texture2D() { }
+		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		public Texture2D(string name) { this.name = name; }
+		public bool LoadImage(byte[] data) { return data != null; }
+	}
+
+	public class Sprite : Object
+	{
+		public Sprite() { name = ""; }
+		public Sprite(string name) { this.name = name; }
+		public Texture2D texture;
+	}
+
+	public class Material : Object
+	{
+		public Texture mainTexture;
+		public Color color = Color.white;
+		public Material() { name = "Default-Material"; }
+		public Material(Material source)
+		{
+			name = source.name;
+			mainTexture = source.mainTexture;
+			color = source.color;
+		}
+	}
+
+	public class AudioClip : Object
+	{
+		public AudioClip() { name = ""; }
+		public AudioClip(string name) { this.name = name; }
+		public float length;
+	}
+
+	public static class Resources
+	{
+		public static string Root = Path.Combine(AppContext.BaseDirectory, "Resources");
+		public static readonly HashSet<string> Prefabs = new HashSet<string> { "Dot" };
+		static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
+		static readonly string[] textExt = { ".xml", ".txt", ".json", ".bytes", ".csv", ".html", ".htm", ".yaml" };
+
+		internal static void ClearCache() { cache.Clear(); }
+
+		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
+		public static Object Load(string path, Type type) { return Load(path); }
+		public static Object Load(string path)
+		{
+			if (cache.TryGetValue(path, out Object o) && Object.Alive(o)) return o;
+			string leaf = path.Replace('\\', '/').Split('/').Last();
+			string dir = Path.Combine(Root, Path.GetDirectoryName(path) ?? "");
+			string file = Directory.Exists(dir) ? Directory.GetFiles(dir, leaf + ".*").OrderBy(f => f).FirstOrDefault() : null;
+			string ext = file == null ? "" : Path.GetExtension(file).ToLowerInvariant();
+			if (textExt.Contains(ext)) o = new TextAsset(File.ReadAllText(file));
+			else if (ext == ".wav" || ext == ".mp3" || ext == ".ogg") o = new AudioClip();
+			else if (ext == ".prefab" || (file == null && Prefabs.Contains(path))) o = new GameObject(leaf, true);
+			else o = new Texture2D();
+			o.name = leaf;
+			cache[path] = o;
+			return o;
+		}
+	}
+}
