@@ -249,12 +249,12 @@ public static class Scenes
 		Obj("bar", null, "bar");
 		Obj("TreasureBox", null, "TreasureBoxAnimation");
 
-		// The footer: its buttons sit in front (z -2) so footerSett's raycasts find them.
-		GameObject footer = Obj("footer", null, "footerSett");
+		// The footer that PopUpNavigator opens and closes. footerSett, an older raycast handler of the same buttons, is not
+		// in the scene: with it each tap ran twice (quitGameYes took a second life) and its close slid the footer off screen.
+		GameObject footer = Obj("footer", null);
 		string[] footerBtns = { "arrowBtn", "exitBtn", "soundOnBtn", "soundOffBtn", "musicOnBtn", "musicOffBtn" };
 		for (int i = 0; i < footerBtns.Length; i++) Tap(footerBtns[i], footer, -3 + 1.2f * i, -5.8f, -2);
 		Obj("pauseBackStrip", footer, "SpriteRenderer");
-		Wire(footer, "footerMenuBtn=exitBtn", "footerSettBtn=arrowBtn", "footerMusicBtn=musicOnBtn", "footerSoundBtn=soundOnBtn");
 		Btns(Obj("ingameSettings", null), "ingameSoundOn", "ingameSoundOff", "ingameMusinOn", "ingameMusicoff");
 
 		// In-game booster strip: one button per booster, named as StoreManager names them, with its count.

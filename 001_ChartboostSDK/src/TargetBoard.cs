@@ -38,6 +38,15 @@ public class TargetBoard : MonoBehaviour {
 		wantLivesPop.transform.localScale = Vector3.zero;
 	}
 
+	// SettingPageAnim shows the saved on state only; the off state is applied here, as PopUpNavigator does in the game.
+	void Start ()
+	{
+		if (!SETTINGUTILS.sound)
+			SoundOff ();
+		if (!SETTINGUTILS.music)
+			MusicOff ();
+	}
+
 	public void ShowBlackImage ()
 	{
 		CancelInvoke ("HideBlack");

@@ -543,19 +543,19 @@ public class onMouseDownFun : MonoBehaviour {
 		}
 		if(gameObject.name=="soundOnBtn")
 		{
-			PopUpNavigator.obj.SoundOn();
+			PopUpNavigator.obj.SoundOff();
 		}
 		if(gameObject.name=="soundOffBtn")
 		{
-			PopUpNavigator.obj.SoundOff();
+			PopUpNavigator.obj.SoundOn();
 		}
 		if(gameObject.name=="musicOnBtn")
 		{
-			PopUpNavigator.obj.MusicOn();
+			PopUpNavigator.obj.MusicOff();
 		}
 		if(gameObject.name=="musicOffBtn")
 		{
-			PopUpNavigator.obj.MusicOff();
+			PopUpNavigator.obj.MusicOn();
 		}
 		if(gameObject.name == "exitBtn")
 		{
