@@ -7,6 +7,8 @@ public class Extrapack_btns : MonoBehaviour {
 
 
 		selectedPowerIs = "None";
+		// A level starts with no booster selected, also when the last one was left with one selected.
+		clickcount = new int[8];
 	}
 	
 	public static string selectedPowerIs="None";

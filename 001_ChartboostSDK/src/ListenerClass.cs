@@ -7,6 +7,9 @@ public static class ListenerClass {
 
 	public static void sendEventTypeOf(M3MEvents type, object data)
 	{
+		// A booster bought in game shows its new count on the strip.
+		if (type == M3MEvents.POWERUP_BUY_STATUS && ExtraPack.mee)
+			ExtraPack.mee.updatePowerpackText();
 		if (EventSent != null)
 			EventSent(type, data);
 	}

@@ -401,12 +401,12 @@ public class PopUpNavigator : MonoBehaviour {
 
     public void ShowPurchasePage()
     {
-        // The game stays paused while the store is open; HidePurchases clears the pause.
-        GameManager.gamePaused = true;
-
         prevPop2 = prevPop1;
         prevPop1 = "ShowPurchasePage";
         HideAllPages();
+
+        // The game stays paused while the store is open; HidePurchases clears the pause.
+        GameManager.gamePaused = true;
 
         blackbg.gameObject.SetActive(true);
         ((Transform)buy_0_99.transform.parent).gameObject.SetActive(true);

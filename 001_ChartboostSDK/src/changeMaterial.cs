@@ -12,7 +12,8 @@ public class changeMaterial : MonoBehaviour {
 		print ("333333333"+ StoreManager.GET_BOOSTER3_SAVED ());
 		// The texture is picked by this object's name: the Plus texture with an emptied count
 		// label when the saved booster count is 0, and the Clear texture otherwise. Other names
-		// are left untouched.
+		// are left untouched. rowClear sits in UI slot 2 (HR_Power, saved as booster 3) and JustBomb in
+		// slot 3 (VR_Power, saved as booster 2), as BoosterPanel and TargetBoard pair them.
 		if (gameObject.name == "plusFive_pwr" ) {
 			// The saved value is converted to text and parsed, so it must print as an integer.
 			if(int.Parse(StoreManager.GET_BOOSTER1_SAVED ().ToString ())==0){
@@ -22,14 +23,14 @@ public class changeMaterial : MonoBehaviour {
 				gameObject.renderer.material.mainTexture=Resources.Load("colorBombClear") as Texture2D;
 			}
 		} else if (gameObject.name == "rowClear") {
-			if(int.Parse(StoreManager.GET_BOOSTER2_SAVED ().ToString ())==0){
+			if(int.Parse(StoreManager.GET_BOOSTER3_SAVED ().ToString ())==0){
 			gameObject.renderer.material.mainTexture=Resources.Load("rowBombPlus") as Texture2D;
 				TargetBoard.obj.Booster2_plustext.GetComponent <TextMesh> ().text =string.Empty ;
 			}else{
 				gameObject.renderer.material.mainTexture=Resources.Load("rowBombClear") as Texture2D;
 			}
 		} else if (gameObject.name == "JustBomb" ) {
-			if(int.Parse(StoreManager.GET_BOOSTER3_SAVED ().ToString ())==0){
+			if(int.Parse(StoreManager.GET_BOOSTER2_SAVED ().ToString ())==0){
 				gameObject.renderer.material.mainTexture=Resources.Load("bombPlus") as Texture2D;
 				TargetBoard.obj.Booster3_plustext.GetComponent <TextMesh> ().text =string.Empty;
 			}else{

@@ -31,6 +31,11 @@ public class GoogleIABManager
 	internal static void QueryInventorySucceeded(List<GooglePurchase> purchases, List<GoogleSkuInfo> skus) { if (queryInventorySucceededEvent != null) queryInventorySucceededEvent(purchases, skus); }
 	internal static void ConsumeSucceeded(GooglePurchase p) { if (consumePurchaseSucceededEvent != null) consumePurchaseSucceededEvent(p); }
 	internal static void ConsumeFailed(string error) { if (consumePurchaseFailedEvent != null) consumePurchaseFailedEvent(error); }
+	internal static void ClearListeners()
+	{
+		billingSupportedEvent = null; billingNotSupportedEvent = null; purchaseSucceededEvent = null; purchaseFailedEvent = null;
+		queryInventorySucceededEvent = null; queryInventoryFailedEvent = null; consumePurchaseSucceededEvent = null; consumePurchaseFailedEvent = null;
+	}
 }
 #pragma warning restore 0067
 
@@ -82,6 +87,13 @@ public class GoogleIAB
 		Log("consumeProduct " + sku + ": consumed");
 		GooglePurchase purchase = new GooglePurchase { productId = sku };
 		EngineHost.Post(() => GoogleIABManager.ConsumeSucceeded(purchase));
+	}
+
+	// Tests call this before a new game: no purchases owned and no listeners left from earlier games in this process.
+	public static void Reset()
+	{
+		owned.Clear();
+		GoogleIABManager.ClearListeners();
 	}
 
 	// Only tests call this: it records a paid purchase, as if the user had paid in the store.
