@@ -13,7 +13,7 @@ public class GoogleSkuInfo
 	public string price { get; set; }
 }
 
-#pragma warning disable 0067
+#pragma warning disable 0067, 0414
 public class GoogleIABManager
 {
 	public static event Action billingSupportedEvent;
@@ -37,7 +37,7 @@ public class GoogleIABManager
 		queryInventorySucceededEvent = null; queryInventoryFailedEvent = null; consumePurchaseSucceededEvent = null; consumePurchaseFailedEvent = null;
 	}
 }
-#pragma warning restore 0067
+#pragma warning restore 0067, 0414
 
 public class GoogleIAB
 {
