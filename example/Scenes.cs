@@ -175,6 +175,11 @@ public static class Scenes
 		GameObject free = Obj("FreeLivesPopup", null, "freeLivesPopup");
 		Btns(free, "freeLivesClaim", "freeLivesDownload", "freeLifesCloseBtn");
 		Wire(free, "claimBtn=freeLivesClaim", "downloadBtn=freeLivesDownload", "freeLivesCloseBtn=freeLifesCloseBtn");
+		// Hidden until showFreeLivesBG grows the board and one of its buttons.
+		foreach (string n in new[] { "freeLivesClaim", "freeLivesDownload", "freeLifesCloseBtn" }) Scale(free.transform.Find(n).gameObject, 0, 0);
+		GameObject bg = Obj("freeLivesBG", free, "SpriteRenderer");
+		Obj("freeLivesPoster", bg, "SpriteRenderer");
+		Scale(bg, 0, 0);
 
 		// The lives page: Buttonlives moves the board's parent and tweens the board; GetMoreLifeAnim its parts.
 		GameObject lives = Obj("Get more life Board", Obj("LivesPage", null), "GetMoreLifeAnim", "SpriteRenderer");
@@ -214,7 +219,7 @@ public static class Scenes
 			refs.Add("Wheel/ref" + i);
 		}
 		At(Obj("pointer", spin), 0, 2.5f, 0);
-		Set(wheel, "refValues", new float[] { 1, 2, 0, 3, 1, 5, 0, 2 });
+		Set(wheel, "refValues", new float[] { 1, 2, 0, 3, 1.5f, 5, 0, 2 });
 		Wire(wheel, "refpoints=" + string.Join(",", refs), "centerpoint=Wheel/center", "Targetpoint=SpinWheel/pointer");
 		Wire(spin, "SpinBtn=spinBtn", "CloseBtn=Spin_Close", "Effects=" + EffectTemplates(spin, 4));
 	}

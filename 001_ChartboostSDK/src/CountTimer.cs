@@ -3,7 +3,7 @@ using System;
 
 // The player's lives: kept in PlayerPrefs "GameLifes" (5 on the first run) and mirrored in
 // StoreManager.NoOfLives. Below 5, one life comes back every 30 minutes of real time; the lives
-// page shows the wait.
+// page shows the wait (GetMoreLifeAnim.displayTime) and a local notification tells when they are full.
 public class CountTimer : MonoBehaviour {
 
 	public static CountTimer Instance;
@@ -47,9 +47,11 @@ public class CountTimer : MonoBehaviour {
 		AddLives(2);
 	}
 
+	// No life is taken while a "fulllives" push is in force: GotUnlimitedLives this run, and the
+	// "GivenLives" time it saved until GameConfigs2015.Start drops it a day later.
 	public void DecreaseLive()
 	{
-		if (GameConfigs2015.mee && GameConfigs2015.mee.GotUnlimitedLives)
+		if ((GameConfigs2015.mee && GameConfigs2015.mee.GotUnlimitedLives) || PlayerPrefs.HasKey("GivenLives"))
 		{
 			return;
 		}
@@ -63,7 +65,7 @@ public class CountTimer : MonoBehaviour {
 			SetNextLife(DateTime.UtcNow.AddSeconds(REFILL_SECONDS));
 		}
 		SetLives(lives - 1);
-		if (GameConfigs2015.mee)
+		if (GameConfigs2015.mee && lives - 1 < MAX_LIVES)
 		{
 			GameConfigs2015.mee.ShowLocalNotification(SecondsToFull());
 		}

@@ -10,7 +10,14 @@ namespace UnityEngine
 		internal readonly List<Transform> children = new List<Transform>();
 		Transform par;
 		public Vector3 localPosition { get; set; }
-		public Quaternion localRotation { get; set; } = Quaternion.identity;
+		Quaternion localRot = Quaternion.identity;
+		// Unity normalises a set rotation; a zero quaternion (as Spinit's new Quaternion(0,0,0,0)) becomes the identity.
+		public Quaternion localRotation
+		{
+			get { return localRot; }
+			set { localRot = Norm(value); }
+		}
+		static Quaternion Norm(Quaternion q) { return q.x == 0 && q.y == 0 && q.z == 0 && q.w == 0 ? Quaternion.identity : q; }
 		public Vector3 localScale { get; set; } = Vector3.one;
 
 		internal Transform() { }
@@ -23,7 +30,7 @@ namespace UnityEngine
 		public Quaternion rotation
 		{
 			get { return par == null ? localRotation : par.rotation * localRotation; }
-			set { localRotation = par == null ? value : Quaternion.Inverse(par.rotation) * value; }
+			set { localRotation = par == null ? value : Quaternion.Inverse(par.rotation) * Norm(value); }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
