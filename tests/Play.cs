@@ -12,7 +12,7 @@ public static class Play
 	public static Host NewGame(bool keepPrefs = false)
 	{
 		EngineHost.Reset();
-		PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "game-tests-prefs.json");
+		PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "game-tests-prefs-" + System.Environment.ProcessId + ".json");
 		if (!keepPrefs)
 		{
 			PlayerPrefs.DeleteAll();
