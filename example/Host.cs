@@ -192,6 +192,7 @@ public class Host
 		Vector3 rot = go.transform.localEulerAngles;
 		if (Mathf.Abs(rot.x) + Mathf.Abs(rot.y) + Mathf.Abs(rot.z) > 0.01f) sb.Append(" rot=").Append(V(rot));
 		Renderer r = go.GetComponent<Renderer>();
+		if (r && !r.enabled) sb.Append(" hidden");
 		if (r) sb.Append(" alpha=").Append(F(r.sharedMaterial != null ? r.sharedMaterial.color.a : 1));
 		TextMesh tm = go.GetComponent<TextMesh>();
 		if (tm) sb.Append(" text=\"").Append(tm.text.Replace("\n", "\\n")).Append('"');
@@ -200,6 +201,11 @@ public class Host
 		else if (r && r.sharedMaterial != null && r.sharedMaterial.mainTexture) sb.Append(" texture=").Append(r.sharedMaterial.mainTexture.name);
 		AudioSource au = go.GetComponent<AudioSource>();
 		if (au) sb.Append(au.isPlaying ? " playing" : " stopped").Append(au.clip ? " clip=" + au.clip.name : "");
+		ParticleSystem ps = go.GetComponent<ParticleSystem>();
+		if (ps) sb.Append(ps.IsAlive() ? " emitting" : " not emitting");
+		GUITexture gt = go.GetComponent<GUITexture>();
+		if (gt) sb.Append(" inset=(").Append(F(gt.pixelInset.x)).Append(", ").Append(F(gt.pixelInset.y)).Append(", ").Append(F(gt.pixelInset.width)).Append(", ").Append(F(gt.pixelInset.height)).Append(')');
+		if (go.layer != 0) sb.Append(" layer=").Append(go.layer);
 		Console.WriteLine(sb.ToString());
 		for (int i = 0; i < go.transform.childCount; i++) ShowTree(go.transform.GetChild(i).gameObject, depth + 1);
 	}

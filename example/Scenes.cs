@@ -69,6 +69,11 @@ public static class Scenes
 		Wire(requests, "Scroll.ScrollAreas=RequestListPopupPrefab/SendArea,RequestListPopupPrefab/AcceptArea",
 			"TabSelector.ScrollAreas=RequestListPopupPrefab/SendArea,RequestListPopupPrefab/AcceptArea");
 		Obj("LevelTile", prefabs, "LevelTile", "GUITexture", "SpriteRenderer");
+		// The tap-the-dots dot: its first child holds the tick sprite (off), number text and particles (off).
+		GameObject dot = Obj("Dot", prefabs, "SpriteRenderer");
+		GameObject tick = Obj("Tick", dot, "SpriteRenderer", "iMeshSample", "ParticleSystem", "TextMesh");
+		tick.GetComponent<SpriteRenderer>().enabled = tick.GetComponent<ParticleSystem>().enableEmission = false;
+		Resources.Prefabs["Dot"] = dot;
 		prefabs.SetActive(false);
 
 		GameObject fb = Keep("FBMainMenu", "FBMainMenu");
@@ -192,6 +197,7 @@ public static class Scenes
 		Slider();
 		GameObject failed = Obj("facebookFailed", null, "facebookFailed", "SpriteRenderer");
 		Obj("blurBoardFb", failed, "SpriteRenderer");
+		Obj("tryItPoster", null, "MeshRenderer", "tryItScript");
 
 		// Level strip and caves that SelectLevelStrip retextures.
 		GameObject strip = Obj("LevelStrip", null, "SelectLevelStrip");
@@ -297,7 +303,7 @@ public static class Scenes
 		Set(Obj("zoomMe", fx, "zoomMe", "SpriteRenderer"), "bigXval", 1.2f, "bigYval", 1.2f, "smallXval", 1f, "smallYval", 1f);
 		Obj("rotateitt", fx, "rotateitt", "SpriteRenderer");
 		Set(Obj("RotateObject", fx, "RotateObject", "SpriteRenderer"), "Speed", 2f);
-		Set(Obj("ComboText", fx, "RotateObject", "TextMesh"), "IsComboText", true);
+		Set(Obj("ComboText", fx, "RotateObject", "TextMesh"), "IsComboText", true, "Speed", 2f);
 		Set(Obj("RopeJar", fx, "RopeJarAnimScript", "SpriteRenderer"), "axis", "z");
 		Set(Obj("RopeJarMove", fx, "RopeJarAnimScript", "SpriteRenderer"), "ismoveto", true, "moveaxis", "z", "movefrom", -20f, "moveto", 20f, "movetime", 1f);
 		Obj("ComboChar", fx, "ComboCharAnim");
@@ -305,17 +311,25 @@ public static class Scenes
 		Obj("rowBlast", fx, "horizontalAnimScript", "SpriteRenderer");
 		Obj("columnBlast", fx, "verticalAnimScript", "SpriteRenderer");
 		Obj("CurvedPath", fx, "CurvedPath");
-		Obj("ButtonSound", fx, "AudioSource", "buttonSoundHandler");
+		Set(Obj("ButtonSound", fx, "AudioSource", "buttonSoundHandler"), "buttonSound", new AudioClip("buttonSound"), "powerButtonSound", new AudioClip("powerButtonSound"));
 		GameObject border = Obj("BorderPiece", fx, "BorderController");
 		foreach (string b in new[] { "BORDER_top_left", "BORDER_top_right", "BORDER_bottom_left", "BORDER_bottom_right", "Border_top", "Border_right", "Border_down", "Border_left", "Boxx" })
 			Obj(b, border, "SpriteRenderer");
+		// What the missing board code would move, fit and switch (example/EffectsCaller.cs).
+		fx.AddComponent<EffectsCaller>();
+		At(Scale(Obj("FlyPiece", fx, "SpriteRenderer"), 0.5f, 0.5f), -3, -6, 0);
+		At(Obj("FlyTarget", fx, "SpriteRenderer"), 3, 6, 0);
+		Wire(fx, "piece=Effects/FlyPiece", "target=Effects/FlyTarget");
+		Obj("FitTexture", fx, "GUITexture").GetComponent<GUITexture>().pixelInset = new Rect(10, 20, 200, 100);
 	}
 
 	// ---- level end scenes ----
 	static void LevelComplete()
 	{
 		GameObject page = Obj("LevelComplete", null, "levelCompleteScriptNSR");
-		Obj("levelCompStars", null, "AudioSource", "levelCompStars");
+		Set(Obj("levelCompStars", null, "AudioSource", "levelCompStars"), "star1Sound", new AudioClip("star1Sound"), "star2Sound", new AudioClip("star2Sound"),
+			"star3Sound", new AudioClip("star3Sound"), "boxRotateSound", new AudioClip("boxRotateSound"), "boxOpenSound", new AudioClip("boxOpenSound"),
+			"collectCoinsSound", new AudioClip("collectCoinsSound"));
 		Btns(page, "nextBtnLevelCom", "levelComClose", "LC_Close", "likeBtnLevelCom");
 		Set(Btn("LC_Share", page, "FBLoginButton"), "IsShare", true, "ShouldBeActive", true);
 		GameObject beat = Obj("FBBeatPopup", null, "LcFBShare", "SpriteRenderer");
@@ -356,6 +370,9 @@ public static class Scenes
 		GameObject dots = Obj("DotsGame", null, "DotsPlacementScript", "levelCompleteScriptNSR");
 		dots.GetComponent<levelCompleteScriptNSR>().enabled = false;
 		Obj("bgObject", dots);
+		SliderControlHorizontal.TapDots = 5;
+		SliderControlHorizontal.hOffselt = 200;
+		SliderControlHorizontal.UseParticles = true;
 		Obj("SliderRoot", null).tag = "SLIDER";
 		Obj("Tutorial", null, "showTutorial");
 		Obj("TapParticle", null, "tapParticleedit");
@@ -388,6 +405,7 @@ public static class Scenes
 		for (int i = 0; i < n; i++)
 		{
 			GameObject e = At(Obj("Effect" + i, owner, "ParticleSystem", "CFX_AutoDestructShuriken"), -1.5f + i, 0, 0);
+			e.GetComponent<ParticleSystem>().loop = false;
 			e.SetActive(false);
 			names.Add(owner.name + "/Effect" + i);
 		}

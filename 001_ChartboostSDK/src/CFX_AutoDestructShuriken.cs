@@ -9,6 +9,7 @@ public class CFX_AutoDestructShuriken : MonoBehaviour
 
 	void OnEnable()
 	{
+		StartCoroutine("CheckIfAlive");
 	}
 
 	IEnumerator CheckIfAlive ()

@@ -37,7 +37,7 @@ public class DotsPlacementScript : MonoBehaviour {
 
 		yOffsetValue=SliderControlHorizontal.vOffselt;
 		
-		horizontalLimitValueIni = xAxis=(SliderControlHorizontal.hOffselt)/2f;
+		horizaontalLimit = horizontalLimitValueIni = xAxis=(SliderControlHorizontal.hOffselt)/2f;
 		
 		InstantiateDots (SliderControlHorizontal.TapDots);
 		
@@ -72,6 +72,7 @@ public class DotsPlacementScript : MonoBehaviour {
 			{
 				if(Math.Round(SliderControlHorizontal.currentFingerPosX, 1) != Math.Round(Input.mousePosition.x, 1))
 				{
+					currentfingerY=Input.mousePosition.y;
 					GetComponents();
 				}
 

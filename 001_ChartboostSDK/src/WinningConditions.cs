@@ -58,10 +58,11 @@ public class WinningConditions : MonoBehaviour {
 		targetHint.gameObject.SetActive(true);
 	}
 
-	// Collect target i of the level: how many pieces of colour i to collect.
+	// Collect target i of the level: how many pieces of colour i to collect (none past the level's list, e.g. for a dot).
 	public void SetTarget(int i)
 	{
-		int count = MironoLevelParserXML.currentLevelVo.collectTargets[i];
+		System.Collections.Generic.List<int> targets = MironoLevelParserXML.currentLevelVo.collectTargets;
+		int count = i < targets.Count ? targets[i] : 0;
 		if (count > 0)
 		{
 			targetHint.text += "\nCollect " + count + " x " + i;

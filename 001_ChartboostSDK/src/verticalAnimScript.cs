@@ -11,7 +11,7 @@ public class verticalAnimScript : MonoBehaviour
 		animate ();
 	}
 	
-	void OnDisble()
+	void OnDisable()
 	{
 		init ();
 	}

@@ -53,9 +53,12 @@ namespace UnityEngine
 	{
 		public bool enableEmission = true;
 		public bool loop = true;
+		public float duration = 5;
+		readonly float born = Time.time;
 		public bool isPlaying { get { return enableEmission; } }
 		public bool IsAlive() { return IsAlive(true); }
-		public bool IsAlive(bool withChildren) { return enableEmission; }
+		// A one-shot system (loop off) is dead once its duration has passed since it was made.
+		public bool IsAlive(bool withChildren) { return enableEmission && (loop || Time.time < born + duration); }
 		public void Play() { enableEmission = true; }
 		public void Stop() { enableEmission = false; }
 	}

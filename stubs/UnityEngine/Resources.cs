@@ -61,7 +61,8 @@ namespace UnityEngine
 	public static class Resources
 	{
 		public static string Root = Path.Combine(AppContext.BaseDirectory, "Resources");
-		public static readonly HashSet<string> Prefabs = new HashSet<string> { "Dot" };
+		// Prefab templates the host registers by path (Instantiate clones them).
+		public static readonly Dictionary<string, GameObject> Prefabs = new Dictionary<string, GameObject>();
 		static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
 		static readonly string[] textExt = { ".xml", ".txt", ".json", ".bytes", ".csv", ".html", ".htm", ".yaml" };
 
@@ -71,6 +72,7 @@ namespace UnityEngine
 		public static Object Load(string path, Type type) { return Load(path); }
 		public static Object Load(string path)
 		{
+			if (Prefabs.TryGetValue(path, out GameObject p) && p) return p;
 			if (cache.TryGetValue(path, out Object o) && Object.Alive(o)) return o;
 			string leaf = path.Replace('\\', '/').Split('/').Last();
 			string dir = Path.Combine(Root, Path.GetDirectoryName(path) ?? "");
@@ -78,7 +80,7 @@ namespace UnityEngine
 			string ext = file == null ? "" : Path.GetExtension(file).ToLowerInvariant();
 			if (textExt.Contains(ext)) o = new TextAsset(File.ReadAllText(file));
 			else if (ext == ".wav" || ext == ".mp3" || ext == ".ogg") o = new AudioClip();
-			else if (ext == ".prefab" || (file == null && Prefabs.Contains(path))) o = new GameObject(leaf, true);
+			else if (ext == ".prefab") o = new GameObject(leaf, true);
 			else o = new Texture2D();
 			o.name = leaf;
 			cache[path] = o;
