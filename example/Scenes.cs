@@ -253,7 +253,10 @@ public static class Scenes
 			"buy_19_99=purchasePage/Buy4", "buy_49_99=purchasePage/Buy5", "buy_99_99=purchasePage/Buy6",
 			"exitBG=DoYouWantToQuit", "exitYes=quitGameYes", "exitNo=quitGameNo", "exitRotate=quitRotateHeart");
 
-		Wire(Obj("GameManager", null, "GameManager"), "NewUserHelpa=NewUserHelp");
+		// The tutorial's dark overlay is off until a tutorial step shows it.
+		GameObject gm = Obj("GameManager", null, "GameManager");
+		Obj("transparentBg", gm, "SpriteRenderer").SetActive(false);
+		Wire(gm, "NewUserHelpa=NewUserHelp");
 		GameObject wc = Obj("WinningConditions", null, "WinningConditions");
 		Obj("targetHint", wc, "TextMesh");
 		Btn("targetOkBtn", wc);
