@@ -363,7 +363,6 @@ public class InitializeParseUser : MonoBehaviour {
 				//alwaysCreate New
 				todayDateObj = new ParseObject("LevelsPlay");
 				todayDateObj["OnDate"]=myUpDate;
-				todayDateObj["NU"]=1;
 			}
 			else{
 				Debug.Log("Kestrel Today Already there Analytics");

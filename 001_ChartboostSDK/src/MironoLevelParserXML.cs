@@ -22,8 +22,6 @@ public class MironoLevelParserXML : MonoBehaviour {
 		public static LevelVO currentLevelVo=new LevelVO();
 		void Awake()
 		{
-		//Calling a local backup storage system to store level unlocked variable.
-		StoreManager.SetPrefs();
 		int levelunlocked=PlayerPrefs.GetInt(StoreManager.levelsUnlockedStr,1);//if null by default starts at 1 and should be Stored
 		if(InitializeParseUser.mee)
 			{
@@ -340,6 +338,8 @@ public class MironoLevelParserXML : MonoBehaviour {
 			// totallevels count is read on its own and is not taken from the lv nodes counted
 			// above. It must be set before StarsStringSet runs.
 			loadState.totalLevels=int.Parse(totallevelmng.Attributes.GetNamedItem("count").Value);
+			//Calling a local backup storage system to store level unlocked variable (and a best score per level, so after totalLevels is known).
+			StoreManager.SetPrefs();
 			loadState.StarsStringSet(); // in order to display correct many stars have not selected..
 
 		 }// <------- getTotalLevels

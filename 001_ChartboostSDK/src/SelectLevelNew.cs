@@ -5,6 +5,7 @@ using UnityEngine;
 public class SelectLevelNew : MonoBehaviour {
 
 	public static SelectLevelNew mee;
+	public SelectLevelStrip LevelStrip;
 
 	void Awake ()
 	{
@@ -31,6 +32,8 @@ public class SelectLevelNew : MonoBehaviour {
 
 			button.AddComponent<LevelButton> ().level = level;
 		}
+		// The strip and caves take the texture of the player's 30-level part, as the game's caves do (TreasureBoxAnimation).
+		LevelStrip.SetTexure ((unlocked / 30) % 6);
 	}
 
 	void ChooseLevel (int level)
