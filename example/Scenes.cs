@@ -65,6 +65,7 @@ public static class Scenes
 		Obj("SendArea", requests);
 		Obj("AcceptArea", requests);
 		At(Obj("RequestsClose", requests, "ClosePopup", "SpriteRenderer", "BoxCollider"), 3.2f, 5, -1);
+		Set(At(Obj("SendLivesBtn", requests, "AskLives", "SpriteRenderer", "BoxCollider"), 1.5f, -5, -1), "IsRequestPopup", true);
 		At(Scale(Obj("RequestsScrollBG", requests, "BoxCollider"), 8, 8), 0, 0, 2).tag = "Scroll";
 		Wire(requests, "Scroll.ScrollAreas=RequestListPopupPrefab/SendArea,RequestListPopupPrefab/AcceptArea",
 			"TabSelector.ScrollAreas=RequestListPopupPrefab/SendArea,RequestListPopupPrefab/AcceptArea");
@@ -96,7 +97,7 @@ public static class Scenes
 		GameObject exit = Keep("ExitPage", "ExitPage");
 		Row(exit, -3, "ExtiYes", "ExitNo", "exitClose", "Exit_Invite");
 		Wire(exit, "yesBtn=ExtiYes", "noBtn=ExitNo", "closeBtn=exitClose", "InviteBtn=Exit_Invite",
-			"Close=FriendsPopup/FriendsClose", "BG=FriendsPopup/BG", "AllFriends=FriendsPopup/FriendsTab0", "AppFriends=FriendsPopup/FriendsTab1",
+			"Close=FriendsPopup/FriendsClose", "BG=FriendsPopup/BG", "AllFriends=FriendsPopup/AllFriendsArea", "AppFriends=FriendsPopup/AppFriendsArea",
 			"Send=FriendsPopup/AskLivesBtn", "SelectAll=FriendsPopup/SelectAll", "Tint=FriendsPopup/Tint");
 	}
 

@@ -279,7 +279,7 @@ public class InitializeParseUser : MonoBehaviour {
 			   && int.Parse(ParseUser.CurrentUser[key].ToString())>(int)(value)){
 				int[] myscoreHigh = PlayerPrefsX.GetIntArray("HighScore",0,loadState.totalLevels);
 				Debug.Log("This is the key name :: "+key);
-				myscoreHigh[int.Parse(key.Substring(5))]=int.Parse(ParseUser.CurrentUser[key].ToString());
+				myscoreHigh[int.Parse(key.Substring(5))-1]=int.Parse(ParseUser.CurrentUser[key].ToString());
 				PlayerPrefsX.SetIntArray("HighScore",myscoreHigh);
 				Debug.Log("current levelscore can't push to parse <<::"+key +"::"+value);
 				return;

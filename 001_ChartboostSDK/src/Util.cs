@@ -81,11 +81,14 @@ public static class Util {
 		return requests;
 	}
 
-	// Fills FBMainMenu.InvitableFriends or FBMainMenu.PlayingFriends from the Graph friend entries.
+	// Fills FBMainMenu.InvitableFriends or FBMainMenu.PlayingFriends from the Graph friend entries; the
+	// playing friends' ids also go to FBMainMenu.AppFriendIds, which the score loader's queries take.
 	public static void GetFriendList(List<object> friends, bool invitable)
 	{
 		List<FriendsDetails> list = invitable ? FBMainMenu.InvitableFriends : FBMainMenu.PlayingFriends;
 		list.Clear();
+		if (!invitable)
+			FBMainMenu.AppFriendIds.Clear();
 		foreach (object item in friends) {
 			Dictionary<string, object> friend = (Dictionary<string, object>)item;
 			FriendsDetails details = new FriendsDetails();
@@ -95,7 +98,11 @@ public static class Util {
 			if (friend.TryGetValue("picture", out picture))
 				details.ImageURL = (string)((Dictionary<string, object>)((Dictionary<string, object>)picture)["data"])["url"];
 			list.Add(details);
+			if (!invitable)
+				FBMainMenu.AppFriendIds.Add(details.ID);
 		}
+		if (!invitable && parseScoreLoaderScript.obj)
+			parseScoreLoaderScript.obj.SetAppFriendsArray();
 	}
 
 	static List<object> DataList(object obj)

@@ -13,6 +13,13 @@ public class levelCompleteScriptNSR : MonoBehaviour {
 		obj = this;
 	}
 
+	// The friends' scores of the level just completed, shown on the slider.
+	void Start ()
+	{
+		if (parseScoreLoaderScript.obj)
+			parseScoreLoaderScript.obj.getAllScoresFromParse (MironoLevelParserXML.currentLevel);
+	}
+
 	public void ShowFBpopup ()
 	{
 		LcFBShare.Obj.ShowFBpopupLc (SliderControlHorizontal.beatedScore, SliderControlHorizontal.beatedPersonName, SliderControlHorizontal.beatedPic);
