@@ -11,10 +11,10 @@ namespace Parse
 		static Dictionary<string, List<ParseObject>> classes;
 		static int nextId;
 
-		// Empties the store (no seed users), logs out and forgets analytics events.
+		// Empties the store back to the graph's seed users (seeded again on next use), logs out and forgets analytics events.
 		public static void Reset()
 		{
-			classes = new Dictionary<string, List<ParseObject>>();
+			classes = null;
 			nextId = 0;
 			ParseUser.CurrentUser = null;
 			ParseAnalytics.Events.Clear();

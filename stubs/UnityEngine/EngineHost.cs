@@ -95,6 +95,8 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
+			// As when the player quits: OnDisable and OnDestroy run, so scripts take their handlers off static events.
+			Run(() => { foreach (var go in objects.Where(g => !g.engDestroyed && g.transform.parent == null).ToList()) DestroyNow(go); });
 			foreach (var go in objects) { go.engDestroyed = true; foreach (var c in go.components) c.engDestroyed = true; }
 			objects.Clear();
 			behaviours.Clear();
