@@ -138,7 +138,7 @@ public class Host
 
 	static bool HasMethod(GameObject go, string method)
 	{
-		const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+		const BindingFlags all = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 		foreach (var c in go.GetComponents<MonoBehaviour>())
 			for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 				if (t.GetMethods(all | BindingFlags.DeclaredOnly).Any(m => m.Name == method)) return true;

@@ -181,6 +181,7 @@ public class WinningConditions : MonoBehaviour {
 			{
 				InitializeParseUser.mee.saveUserDataToParse(StoreManager.levelsUnlockedStr, next);
 			}
+			GSConfig.CheckAchievments();
 		}
 		PopUpNavigator.obj.ShowLeveComplete();
 	}
