@@ -9,7 +9,7 @@ public class gameConfigs : MonoBehaviour {
 	public static bool ForMobile = true;
 	public static string NoAdsDone = "NoAdsDone";
 	public static string menuAdClickLink = "market://search?q=pub:Example+Games";
-	public static string gamePackageID = "com.example.jewels";
+	public static string gamePackageID = "com.example.game";
 
 	// The ad-free button is offered until the ads are removed.
 	public static bool needAdFreeButton {
