@@ -22,11 +22,6 @@ public class GetImage : MonoBehaviour {
 		FBMainMenu.SelectFriendEvent -= SetSelected;
 	}
 
-	void OnDestroy()
-	{
-		FBMainMenu.SelectFriendEvent -= SetSelected;
-	}
-
 	public IEnumerator LoadPictureEnumerator()
 	{
 		TextMesh nameText = GetComponentInChildren<TextMesh>();
