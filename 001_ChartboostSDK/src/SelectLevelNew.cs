@@ -43,8 +43,6 @@ public class SelectLevelNew : MonoBehaviour {
 			return;
 		RPlayer.obj.PlaySource5Clip (0, 1000);
 		MironoLevelParserXML.currentLevel = level;
-		LoadThisLevel.lvlnum = level;
-		TargetBoard.obj.LevelNo = level;
 		TargetBoard.obj.ShowElements (level);
 	}
 
