@@ -43,7 +43,6 @@ public class GameManager : MonoBehaviour {
 		gamePaused = false;
 		score = 0;
 		TimerBombPiece.TimerStop = false;
-		gameStarted = true;
 		JMFUtils.wc.SetConditions(MironoLevelParserXML.currentLevel);
 		BoardStabilized();
 	}
