@@ -2,13 +2,9 @@ using UnityEngine;
 
 public class iMeshSample : MonoBehaviour {
 
-	// Writes the dot's number on its TextMesh, or names the object when it has none.
+	// Writes the dot's number on its TextMesh.
 	public void SetName(string name)
 	{
-		TextMesh text = GetComponentInChildren<TextMesh>();
-		if (text)
-			text.text = name;
-		else
-			gameObject.name = name;
+		GetComponent<TextMesh>().text = name;
 	}
 }
