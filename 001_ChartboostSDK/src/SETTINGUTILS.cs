@@ -5,10 +5,10 @@ public static class SETTINGUTILS {
 	const string SOUND_KEY = "SoundStatus";
 	const string MUSIC_KEY = "MusicStatus";
 
-	// On (1) when never saved.
-	public static bool sound = PlayerPrefs.GetInt (SOUND_KEY, 1) == 1;
-	public static bool music = PlayerPrefs.GetInt (MUSIC_KEY, 1) == 1;
+	public static bool sound = true;
+	public static bool music = true;
 
+	// On (1) when never saved.
 	public static void GetSaved_SoundStatus ()
 	{
 		sound = PlayerPrefs.GetInt (SOUND_KEY, 1) == 1;
