@@ -109,8 +109,7 @@ public class Dailynew : MonoBehaviour
 
 	void timecompleted ()
 	{
-		// Resets the daily spin count once the wait has passed, the wheel's count too, so the next
-		// spin starts a new wait (Spinit sends NewAcheivement only while its count is 0).
+		// Resets the daily spin count once the wait has passed, the wheel's count too.
 		PlayerPrefs.SetInt("SpinCount",0);
 		Spinit.spincount = 0;
 		test = "true";
