@@ -174,7 +174,6 @@ namespace UnityEngine
 
 		internal static void ComponentAdded(Component c)
 		{
-			if (c is MonoBehaviour mb && !c.gameObject.isAsset) behaviours.Add(mb);
 			foreach (RequireComponent r in c.GetType().GetCustomAttributes(typeof(RequireComponent), true))
 				foreach (var t in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
 					if (t != null && c.gameObject.GetComponent(t) == null) c.gameObject.AddComponent(t);

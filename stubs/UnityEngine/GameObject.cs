@@ -64,9 +64,7 @@ namespace UnityEngine
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type componentType)
 		{
-			var c = (Component)Activator.CreateInstance(componentType, true);
-			c.Attach(this);
-			components.Add(c);
+			var c = EngineHost.AddRaw(this, componentType);
 			EngineHost.ComponentAdded(c);
 			return c;
 		}
