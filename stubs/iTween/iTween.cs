@@ -63,8 +63,8 @@ public class iTween : MonoBehaviour
 		t.time = t.Has("time") ? t.Float("time") : 1f;
 		t.delay = t.Has("delay") ? t.Float("delay") : 0f;
 		t.isLocal = t.Has("islocal") && Convert.ToBoolean(t.args["islocal"]);
-		t.ease = ParseEase(t.args["easetype"]);
-		t.loopType = ParseLoop(t.args["looptype"]);
+		t.ease = ParseEnum(t.args["easetype"], EaseType.linear);
+		t.loopType = ParseEnum(t.args["looptype"], LoopType.none);
 		if (t.delay <= 0f)
 			t.Begin();
 	}
@@ -72,20 +72,13 @@ public class iTween : MonoBehaviour
 	bool Has(string key) { return args.ContainsKey(key) && args[key] != null; }
 	float Float(string key) { return Convert.ToSingle(args[key]); }
 
-	static EaseType ParseEase(object value)
+	// The enum value itself or its name in any case; anything else gives the fallback.
+	static T ParseEnum<T>(object value, T fallback) where T : struct, Enum
 	{
-		if (value is EaseType) return (EaseType)value;
-		EaseType e;
-		if (value != null && Enum.TryParse(value.ToString(), true, out e) && Enum.IsDefined(typeof(EaseType), e)) return e;
-		return EaseType.linear;
-	}
-
-	static LoopType ParseLoop(object value)
-	{
-		if (value is LoopType) return (LoopType)value;
-		LoopType l;
-		if (value != null && Enum.TryParse(value.ToString(), true, out l) && Enum.IsDefined(typeof(LoopType), l)) return l;
-		return LoopType.none;
+		if (value is T) return (T)value;
+		T e;
+		if (value != null && Enum.TryParse(value.ToString(), true, out e) && Enum.IsDefined(typeof(T), e)) return e;
+		return fallback;
 	}
 
 	void Kill()
