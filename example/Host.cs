@@ -76,12 +76,8 @@ public class Host
 		GameObject go = Find(name, true);
 		if (!go) { Missing(name); return; }
 		Vector3 p = ScreenPoint(go);
-		EngineHost.SetMouse(p, true, true, false);
-		EngineHost.Frame();
-		if (go && go.activeInHierarchy) EngineHost.Run(() => Send(go, "OnMouseDown", null));
-		EngineHost.SetMouse(p, false, false, true);
-		if (go && go.activeInHierarchy) EngineHost.Run(() => Send(go, "OnMouseUpAsButton", null));
-		EngineHost.Frame();
+		Press(go, p);
+		Release(go, p, "OnMouseUpAsButton");
 	}
 
 	void Drag(string args)
@@ -98,18 +94,30 @@ public class Host
 		GameObject go = Find(name, true);
 		if (!go) { Missing(name); return; }
 		Vector3 p = ScreenPoint(go);
-		EngineHost.SetMouse(p, true, true, false);
-		EngineHost.Frame();
-		if (go && go.activeInHierarchy) EngineHost.Run(() => Send(go, "OnMouseDown", null));
+		Press(go, p);
 		const int steps = 6;
 		for (int i = 1; i <= steps; i++)
 		{
 			EngineHost.SetMouse(p + new Vector3(dx * i / steps, dy * i / steps, 0), false, true, false);
 			EngineHost.Frame();
-			if (go && go.activeInHierarchy) EngineHost.Run(() => Send(go, "OnMouseDrag", null));
+			Send(go, "OnMouseDrag");
 		}
-		EngineHost.SetMouse(p + new Vector3(dx, dy, 0), false, false, true);
-		if (go && go.activeInHierarchy) EngineHost.Run(() => Send(go, "OnMouseUp", null));
+		Release(go, p + new Vector3(dx, dy, 0), "OnMouseUp");
+	}
+
+	// The mouse goes down on the object's screen point for a frame, then the object gets OnMouseDown.
+	static void Press(GameObject go, Vector3 p)
+	{
+		EngineHost.SetMouse(p, true, true, false);
+		EngineHost.Frame();
+		Send(go, "OnMouseDown");
+	}
+
+	// The mouse goes up: the object gets the release message, then the frame that sees the button up runs.
+	static void Release(GameObject go, Vector3 p, string method)
+	{
+		EngineHost.SetMouse(p, false, false, true);
+		Send(go, method);
 		EngineHost.Frame();
 	}
 
@@ -130,10 +138,10 @@ public class Host
 		Console.WriteLine(t.Count < 2 ? "send: give NAME METHOD [ARG]" : "no active object named \"" + args + "\" (send NAME METHOD [ARG])");
 	}
 
-	static void Send(GameObject go, string method, object arg)
+	// A mouse message to the object while it is still active, if one of its scripts has that method.
+	static void Send(GameObject go, string method)
 	{
-		if (!HasMethod(go, method)) return;
-		if (arg == null) go.SendMessage(method); else go.SendMessage(method, arg);
+		if (go && go.activeInHierarchy && HasMethod(go, method)) EngineHost.Run(() => go.SendMessage(method));
 	}
 
 	static bool HasMethod(GameObject go, string method)
