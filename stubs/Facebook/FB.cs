@@ -20,7 +20,7 @@ using UnityEngine;
 namespace Facebook
 {
 	public enum HttpMethod { GET, POST, DELETE }
-	public enum OGActionType { Send, AskFor, Turn }
+	public enum OGActionType { Send, AskFor }
 }
 
 public delegate void FacebookDelegate(FBResult result);
@@ -54,14 +54,11 @@ public static class FB
 	// Every app request: the graph's pending ones plus those sent this run (tests read it).
 	public static List<Dictionary<string, object>> Requests { get { Load(); return requests; } }
 
-	public static string BlankPictureUrl { get { return "file://" + Path.Combine(AppContext.BaseDirectory, "Facebook", "blank.png"); } }
+	static string BlankPictureUrl { get { return "file://" + Path.Combine(AppContext.BaseDirectory, "Facebook", "blank.png"); } }
 
 	public static void Reset()
 	{
-		IsLoggedIn = false;
-		UserId = "";
-		AccessToken = "";
-		AccessTokenExpiresAt = default(DateTime);
+		SignOut();
 		graph = null;
 		requests.Clear();
 		nextRequest = 500100;
@@ -148,11 +145,16 @@ public static class FB
 
 	public static void Logout()
 	{
+		SignOut();
+		Console.WriteLine("[fb] logged out");
+	}
+
+	static void SignOut()
+	{
 		IsLoggedIn = false;
 		UserId = "";
 		AccessToken = "";
 		AccessTokenExpiresAt = default(DateTime);
-		Console.WriteLine("[fb] logged out");
 	}
 
 	public static void API(string query, HttpMethod method, FacebookDelegate callback = null, Dictionary<string, string> formData = null)
