@@ -18,7 +18,6 @@ namespace UnityEngine
 		public Collider collider { get { return go.collider; } }
 		public ParticleSystem particleSystem { get { return go.particleSystem; } }
 		public GUITexture guiTexture { get { return go.guiTexture; } }
-		public bool CompareTag(string t) { return go.tag == t; }
 
 		public T GetComponent<T>() where T : class { return go.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
@@ -38,6 +37,5 @@ namespace UnityEngine
 			get { return on; }
 			set { if (on == value) return; on = value; EngineHost.Sync(this); }
 		}
-		public bool isActiveAndEnabled { get { return on && gameObject.activeInHierarchy; } }
 	}
 }

@@ -32,7 +32,7 @@ namespace UnityEngine
 		internal static string pendingScene;
 		[ThreadStatic] internal static int runDepth;
 
-		sealed class Invocation { public MonoBehaviour target; public string method; public float due, repeat; public int seq, frame; }
+		sealed class Invocation { public MonoBehaviour target; public string method; public float due; public int seq, frame; }
 
 		// ---- entry points ----
 		public static void Run(Action a)
@@ -57,8 +57,6 @@ namespace UnityEngine
 			Input.up = up;
 		}
 
-		public static void PressKey(KeyCode key) { Input.keysDown.Add(key); }
-
 		public static void Frame() { Run(FrameBody); }
 
 		static void FrameBody()
@@ -66,7 +64,6 @@ namespace UnityEngine
 			Time.frameCount++;
 			Time.deltaTime = Step * Time.timeScale;
 			Time.time += Time.deltaTime;
-			Time.realtimeSinceStartup += Step;
 			Action[] ps;
 			lock (posts) { ps = posts.ToArray(); posts.Clear(); }
 			foreach (var p in ps) Guard(p);
@@ -109,7 +106,7 @@ namespace UnityEngine
 			buildDepth = 0;
 			pendingScene = null;
 			ScriptableObject.live.Clear();
-			Time.time = Time.deltaTime = Time.realtimeSinceStartup = Time.levelLoadTime = 0;
+			Time.time = Time.deltaTime = 0;
 			Time.frameCount = 0;
 			Time.timeScale = 1;
 			Input.mousePosition = Vector3.zero;
@@ -132,7 +129,6 @@ namespace UnityEngine
 				if (!go.engDestroyed && go.transform.parent == null && !go.keepOnLoad) DestroyNow(go);
 			var survivors = objects.Where(g => !g.engDestroyed).ToList();
 			Application.loadedLevelName = name;
-			Time.levelLoadTime = Time.time;
 			BeginBuild();
 			try
 			{
@@ -206,7 +202,7 @@ namespace UnityEngine
 			bool want = act && mb.enabled && mb.eng_awoken;
 			if (want && !mb.eng_live) { mb.eng_live = true; Call(mb, "OnEnable", null, false, false); }
 			else if (!want && mb.eng_live) { mb.eng_live = false; Call(mb, "OnDisable", null, false, false); }
-			if (!act) StopCoroutines(mb, null, null);
+			if (!act) StopCoroutines(mb);
 		}
 
 		internal static void ScheduleDestroy(Object obj, float delay)
@@ -261,7 +257,7 @@ namespace UnityEngine
 			if (c is MonoBehaviour mb)
 			{
 				behaviours.Remove(mb);
-				StopCoroutines(mb, null, null);
+				StopCoroutines(mb);
 				invokes.RemoveAll(i => i.target == mb);
 			}
 		}
@@ -294,7 +290,7 @@ namespace UnityEngine
 				result = m.Invoke(mb, BindingFlags.DoNotWrapExceptions, null, args, null);
 			}
 			catch (Exception e) { Report(e); return null; }
-			if (!raw && result is IEnumerator r && Alive(mb)) StartCoroutine(mb, r, name);
+			if (!raw && result is IEnumerator r && Alive(mb)) StartCoroutine(mb, r);
 			return result;
 		}
 
@@ -329,27 +325,23 @@ namespace UnityEngine
 		}
 
 		// ---- Invoke ----
-		internal static void AddInvoke(MonoBehaviour mb, string method, float time, float repeat)
+		internal static void AddInvoke(MonoBehaviour mb, string method, float time)
 		{
 			if (mb.engDestroyed) return;
-			invokes.Add(new Invocation { target = mb, method = method, due = Time.time + time, repeat = repeat, seq = invokeSeq++, frame = Time.frameCount });
+			invokes.Add(new Invocation { target = mb, method = method, due = Time.time + time, seq = invokeSeq++, frame = Time.frameCount });
 		}
 
 		internal static void CancelInvoke(MonoBehaviour mb, string method)
 		{
-			invokes.RemoveAll(i => i.target == mb && (method == null || i.method == method));
+			invokes.RemoveAll(i => i.target == mb && i.method == method);
 		}
-
-		internal static bool IsInvoking(MonoBehaviour mb, string method) { return invokes.Any(i => i.target == mb && i.method == method); }
 
 		static void RunInvokes()
 		{
 			var due = invokes.Where(i => i.due <= Time.time + Eps && i.frame < Time.frameCount).OrderBy(i => i.due).ThenBy(i => i.seq).ToList();
 			foreach (var inv in due)
 			{
-				if (!invokes.Contains(inv) || inv.target.engDestroyed) continue;
-				if (inv.repeat > 0) { inv.due += inv.repeat; inv.frame = Time.frameCount; }
-				else invokes.Remove(inv);
+				if (!invokes.Remove(inv) || inv.target.engDestroyed) continue;
 				if (Find(inv.target.GetType(), inv.method, false) == null)
 					Debug.LogError("Trying to Invoke method: " + inv.target.GetType().Name + "." + inv.method + " couldn't be called.");
 				else Call(inv.target, inv.method, null, false, false);
@@ -357,7 +349,7 @@ namespace UnityEngine
 		}
 
 		// ---- coroutines ----
-		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string name)
+		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
 		{
 			if (routine == null) return null;
 			if (!Alive(mb))
@@ -365,17 +357,16 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the game object '" + mb.name + "' is inactive!");
 				return null;
 			}
-			var c = new Coroutine(mb, routine, name);
+			var c = new Coroutine(mb, routine);
 			routines.Add(c);
 			StepRoutine(c);
 			return c;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour mb, string name, IEnumerator routine)
+		internal static void StopCoroutines(MonoBehaviour mb)
 		{
 			foreach (var c in routines)
-				if (c.owner == mb && (name == null || c.methodName == name) && (routine == null || c.stack.Contains(routine)))
-					c.done = true;
+				if (c.owner == mb) c.done = true;
 		}
 
 		static bool Ready(Coroutine c)

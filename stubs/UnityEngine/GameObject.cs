@@ -45,7 +45,6 @@ namespace UnityEngine
 			active = value;
 			EngineHost.SyncTree(this);
 		}
-		public bool CompareTag(string t) { return tag == t; }
 
 		public static GameObject Find(string name)
 		{
@@ -54,11 +53,6 @@ namespace UnityEngine
 		public static GameObject FindWithTag(string tag)
 		{
 			return EngineHost.AllObjects.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
-		}
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			return EngineHost.AllObjects.Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
 		}
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
@@ -97,10 +91,5 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName) { EngineHost.SendMessage(this, methodName, null, false); }
 		public void SendMessage(string methodName, object value) { EngineHost.SendMessage(this, methodName, value, true); }
-		public void BroadcastMessage(string methodName)
-		{
-			SendMessage(methodName);
-			foreach (var child in tr.children.ToArray()) child.gameObject.BroadcastMessage(methodName);
-		}
 	}
 }

@@ -1,6 +1,4 @@
 // Stand-in for Unity's engine input, screen and time parts: Input (set by the host), Touch, KeyCode, Screen, SleepTimeout, Time.
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
 	public enum KeyCode { None = 0, Escape = 27, Space = 32, A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, Mouse0 = 323 }
@@ -9,15 +7,12 @@ namespace UnityEngine
 	public struct Touch
 	{
 		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
-		public int fingerId { get; set; }
 		public TouchPhase phase { get; set; }
 	}
 
 	public static class Input
 	{
 		internal static bool down, held, up;
-		internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 		public static Vector3 mousePosition { get; internal set; }
 		public static bool multiTouchEnabled { get; set; } = true;
 		public static int touchCount { get { return down || held || up ? 1 : 0; } }
@@ -29,8 +24,9 @@ namespace UnityEngine
 		public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
 		public static bool GetMouseButton(int button) { return button == 0 && (held || down); }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
-		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
-		internal static void EndFrame() { down = up = false; keysDown.Clear(); }
+		// The host has no key command, so no key is ever pressed.
+		public static bool GetKeyDown(KeyCode key) { return false; }
+		internal static void EndFrame() { down = up = false; }
 	}
 
 	public static class Screen
@@ -49,11 +45,7 @@ namespace UnityEngine
 	{
 		public static float time { get; internal set; }
 		public static float deltaTime { get; internal set; }
-		public static float unscaledDeltaTime { get { return EngineHost.Step; } }
-		public static float realtimeSinceStartup { get; internal set; }
-		public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
 		public static int frameCount { get; internal set; }
 		public static float timeScale { get; set; } = 1;
-		internal static float levelLoadTime;
 	}
 }
