@@ -22,15 +22,9 @@ namespace UnityEngine
 		}
 	}
 
-	public enum RuntimePlatform { WindowsEditor = 7, Android = 11, IPhonePlayer = 8 }
-
 	public static class Application
 	{
 		public static string loadedLevelName { get; internal set; } = "";
-		public static int loadedLevel { get { return EngineHost.SceneNames == null ? 0 : Math.Max(0, EngineHost.SceneNames.IndexOf(loadedLevelName)); } }
-		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-		public static bool isEditor { get { return false; } }
-		public static bool isLoadingLevel { get { return EngineHost.pendingScene != null; } }
 
 		public static void LoadLevel(string name) { EngineHost.pendingScene = name; }
 		public static void LoadLevel(int index)
@@ -67,18 +61,13 @@ namespace UnityEngine
 				return Convert.ToHexString(h).ToLowerInvariant();
 			}
 		}
-		public static string deviceModel { get { return "Stand-in device"; } }
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(Text(message)); }
-		public static void Log(object message, Object context) { Log(message); }
 		public static void LogError(object message) { Console.WriteLine(Text(message)); }
-		public static void LogError(object message, Object context) { LogError(message); }
 		public static void LogWarning(object message) { Console.WriteLine(Text(message)); }
-		public static void LogWarning(object message, Object context) { LogWarning(message); }
-		public static void LogException(Exception e) { EngineHost.Report(e); }
 		static string Text(object m) { return m == null ? "Null" : m.ToString(); }
 	}
 
@@ -87,7 +76,6 @@ namespace UnityEngine
 		protected readonly string className;
 		public AndroidJavaObject(string className, params object[] args) { this.className = className; }
 		public void CallStatic(string methodName, params object[] args) { Device.Record("CallStatic " + className + "." + methodName + "(" + string.Join(", ", args ?? new object[0]) + ")"); }
-		public void Call(string methodName, params object[] args) { Device.Record("Call " + className + "." + methodName + "(" + string.Join(", ", args ?? new object[0]) + ")"); }
 		public void Dispose() { }
 	}
 

@@ -12,23 +12,18 @@ namespace UnityEngine
 		public TextAsset() { }
 		public TextAsset(string text) { content = text; }
 		public string text { get { return content; } }
-		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(content); } }
 		public override string ToString() { return content; }
 	}
 
 	public class Texture : Object
 	{
 		public Texture() { name = ""; }
-		public int width { get; protected set; } = 2;
-		public int height { get; protected set; } = 2;
 	}
 
 	public class Texture2D : Texture
 	{
 		public Texture2D() { }
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 		public Texture2D(string name) { this.name = name; }
-		public bool LoadImage(byte[] data) { return data != null; }
 	}
 
 	public class Sprite : Object
@@ -69,7 +64,6 @@ namespace UnityEngine
 		internal static void ClearCache() { cache.Clear(); }
 
 		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
-		public static Object Load(string path, Type type) { return Load(path); }
 		public static Object Load(string path)
 		{
 			if (Prefabs.TryGetValue(path, out GameObject p) && p) return p;

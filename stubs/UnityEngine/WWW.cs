@@ -16,9 +16,7 @@ namespace UnityEngine
 		public string url { get; private set; }
 		public string error { get; private set; }
 		public bool isDone { get { return Time.frameCount >= readyFrame; } }
-		public float progress { get { return isDone ? 1 : 0; } }
 		public string text { get { return Encoding.UTF8.GetString(body); } }
-		public byte[] bytes { get { return body; } }
 		public Texture2D texture
 		{
 			get
@@ -59,7 +57,6 @@ namespace UnityEngine
 		}
 
 		public static string EscapeURL(string s) { return System.Web.HttpUtility.UrlEncode(s ?? ""); }
-		public static string UnEscapeURL(string s) { return System.Web.HttpUtility.UrlDecode(s ?? ""); }
 		public void Dispose() { }
 	}
 }
