@@ -24,7 +24,6 @@ public static class Scenes
 	public static void Build(string name)
 	{
 		slot = 0;
-		EngineHost.OnBuilt = AutoWire.Run;
 		if (!EngineHost.AllObjects.Any(g => g.name == "FBMainMenu" && g.GetComponent<FBMainMenu>())) Persistent();
 		At(Obj("Main Camera", null, "Camera"), 0, 0, -10).tag = "MainCamera";
 		switch (name)
