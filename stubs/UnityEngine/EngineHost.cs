@@ -201,7 +201,7 @@ namespace UnityEngine
 			}
 			bool want = act && mb.enabled && mb.eng_awoken;
 			if (want && !mb.eng_live) { mb.eng_live = true; Call(mb, "OnEnable", null, false, false); }
-			else if (!want && mb.eng_live) { mb.eng_live = false; Call(mb, "OnDisable", null, false, false); }
+			else if (!want) Disable(mb);
 			if (!act) StopCoroutines(mb);
 		}
 
@@ -219,7 +219,7 @@ namespace UnityEngine
 				Collect(go, tree);
 				foreach (var g in tree)
 					foreach (var mb in g.components.OfType<MonoBehaviour>().ToArray())
-						if (mb.eng_live) { mb.eng_live = false; Call(mb, "OnDisable", null, false, false); }
+						Disable(mb);
 				foreach (var g in tree)
 					foreach (var mb in g.components.OfType<MonoBehaviour>().ToArray())
 						if (mb.eng_awoken && !mb.engDestroyed) Call(mb, "OnDestroy", null, false, false);
@@ -236,13 +236,18 @@ namespace UnityEngine
 				if (c is Transform) { Debug.LogError("Can't destroy Transform component of '" + c.name + "'."); return; }
 				if (c is MonoBehaviour mb)
 				{
-					if (mb.eng_live) { mb.eng_live = false; Call(mb, "OnDisable", null, false, false); }
+					Disable(mb);
 					if (mb.eng_awoken) Call(mb, "OnDestroy", null, false, false);
 				}
 				c.gameObject.components.Remove(c);
 				Forget(c);
 			}
 			else obj.engDestroyed = true;
+		}
+
+		static void Disable(MonoBehaviour mb)
+		{
+			if (mb.eng_live) { mb.eng_live = false; Call(mb, "OnDisable", null, false, false); }
 		}
 
 		static void Collect(GameObject go, List<GameObject> list)
