@@ -89,6 +89,23 @@ public class SpinWheelTests
 		Assert.Equal(shown, Play.Text("GetCoins"));
 	}
 
+	// Coins spent on the level-select screen before the wheel is first opened stay spent.
+	[Fact]
+	public void SpinStartsFromTheCurrentBalance()
+	{
+		Spinit.spincount = 0;
+		Host host = Play.NewGame();
+		host.Execute("click playBtn");
+		host.Execute("wait 2");
+		StoreManager.SaveCoins(20);
+		host.Execute("click SpinWheelBtn");
+		host.Execute("wait 2");
+		for (int i = 0; i < Calc.obj.refValues.Length; i++) Calc.obj.refValues[i] = 0f;
+		host.Execute("click spinBtn");
+		host.Execute("wait 13");
+		Assert.Equal(20, Coins);
+	}
+
 	// The host's wheel: reference points every 45 degrees from 0, pointer at 90, values 1,2,0,3,1.5,5,0,2.
 	[Theory]
 	[InlineData(-30f, 3f)]

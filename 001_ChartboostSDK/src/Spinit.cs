@@ -72,6 +72,7 @@ public class Spinit : MonoBehaviour {
 		}
 		if(rott == 2)
 		{
+			totalmoney = StoreManager.SHOWCOINS();
 			// A bet of 0 passes this check, so a free spin costs nothing.
 			if(totalmoney >= betAmount)
 			{
