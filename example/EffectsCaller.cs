@@ -19,6 +19,12 @@ public class EffectsCaller : MonoBehaviour
 			if (m.GetType().Assembly == typeof(PerabolicPath).Assembly) m.enabled = !m.enabled;
 	}
 
+	// Adds points to the game's score, as the board code does for a match.
+	void Score(string points)
+	{
+		JMFUtils.gm.score += long.Parse(points);
+	}
+
 	void Fit(string name)
 	{
 		GUIUtils.FindAndFit(name);

@@ -25,7 +25,8 @@ public static class Scenes
 	{
 		slot = 0;
 		if (!EngineHost.AllObjects.Any(g => g.name == "FBMainMenu" && g.GetComponent<FBMainMenu>())) Persistent();
-		At(Obj("Main Camera", null, "Camera"), 0, 0, -10).tag = "MainCamera";
+		GameObject cam = At(Obj("Main Camera", null, "Camera"), 0, 0, -10);
+		cam.tag = "MainCamera";
 		switch (name)
 		{
 			case "newmenu": case "Menu": MenuScene(); break;
@@ -35,7 +36,7 @@ public static class Scenes
 			case "levelFailedScene": LevelFailed(); break;
 			case "ValtanexLoading": case "AdamasLoading": case "Loading": Obj("Loading", null, "Loading"); break;
 			case "StoryBoard": Story(); break;
-			case "DotsPlacement": Dots(); break;
+			case "DotsPlacement": Dots(cam); break;
 			default: Console.WriteLine("host: no scene named " + name + " (scenes: " + string.Join(", ", Names) + ")"); break;
 		}
 	}
@@ -93,7 +94,7 @@ public static class Scenes
 		At(Obj("FriendsTab1", friends, "SpriteRenderer", "BoxCollider"), 1, 4, -1);
 		At(Obj("FriendsClose", friends, "ClosePopup", "SpriteRenderer", "BoxCollider"), 3.2f, 5, -1);
 		At(Obj("AskLivesBtn", friends, "AskLives", "SpriteRenderer", "BoxCollider"), 1.5f, -5, -1);
-		At(Obj("SelectAll", friends, "SpriteRenderer", "BoxCollider"), -1.5f, -5, -1);
+		At(Obj("SelectAll", friends, "SelectAllFriends", "SpriteRenderer", "BoxCollider"), -1.5f, -5, -1);
 		At(Obj("BG", friends, "SpriteRenderer"), 0, 0, 3);
 		At(Obj("Tint", friends, "SpriteRenderer"), 0, 0, 4);
 		At(Scale(Obj("FriendsScrollBG", friends, "BoxCollider"), 8, 8), 0, 0, 2).tag = "Scroll";
@@ -152,7 +153,12 @@ public static class Scenes
 		GameObject panel = At(Obj("BoosterPanel", null, "BoosterPanel"), 0, 20, 0);
 		Btns(panel, "BOOSTER_BUY", "BPClose", "SPClose");
 		Wire(panel, "buyImg=BOOSTER_BUY", "closeImg=BPClose", "closebtn=SPClose");
-		Obj("SelectedBoosters", null, "SelectedBoosterAnim");
+		// SelectedBoosterAnim's parts at rest, as its tweens expect them: ticks at 0, banners at y 0, transBG off.
+		GameObject picked = Obj("SelectedBoosters", null, "SelectedBoosterAnim");
+		foreach (string tick in new[] { "colorBoosterTickMark", "HBoosterTickMark", "VBoosterTickMark" }) Scale(Obj(tick, picked), 0, 0);
+		foreach (string banner in new[] { "colorBoosterSelectImg", "colorBoosterUnSelectImg", "HBoosterSelectImg", "HBoosterUnselectImg",
+			"VBoosterSelectImg", "VBoosterUnselectImg" }) Scale(Obj(banner, picked), 1, 0);
+		Obj("transBG", picked).SetActive(false);
 
 		GameObject options = Obj("OptionsStrip", null, "arrowOptionsPage");
 		Btns(options, "Setting_Btn", "About_Btn");
@@ -368,8 +374,11 @@ public static class Scenes
 	}
 
 	// ---- the tap-the-dots scene that DotsPlacementScript comes from (DESIGN D1); no game scene loads it ----
-	static void Dots()
+	static void Dots(GameObject cam)
 	{
+		// The dots sit at world y = finger y / (hOffselt / 2) = finger y / 100, the stand-in's pixels a unit:
+		// the camera's bottom edge is at world y 0, so the dots stay under the finger.
+		At(cam, 0, cam.GetComponent<Camera>().orthographicSize, -10);
 		GameObject dots = Obj("DotsGame", null, "DotsPlacementScript", "levelCompleteScriptNSR");
 		dots.GetComponent<levelCompleteScriptNSR>().enabled = false;
 		Obj("bgObject", dots);

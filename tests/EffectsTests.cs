@@ -82,7 +82,7 @@ public class EffectsTests
 		Assert.All(path, p => Assert.Equal(-30, p.z));
 	}
 
-	// The dots game makes TapDots dots named 1..N; a drag moves them with the finger (finger y / half hOffselt).
+	// The dots game makes TapDots dots named 1..N; a drag moves them with the finger, which they stay under.
 	[Fact]
 	public void DotsAreMadeAndFollowADragUpAndDown()
 	{
@@ -93,9 +93,9 @@ public class EffectsTests
 		Assert.Equal(new[] { "1", "2", "3", "4", "5" }, Enumerable.Range(0, bg.childCount).Select(i => bg.GetChild(i).name));
 		Assert.All(Enumerable.Range(0, 5), i => Assert.NotNull(bg.GetChild(i).GetComponent<ColliderDetection>()));
 		Assert.True(bg.GetChild(0).GetChild(0).GetComponent<ParticleSystem>().enableEmission);
-		host.Execute("drag bgObject 0 200");
-		Assert.Equal(8.4f, bg.GetChild(4).position.y, 3);
-		host.Execute("drag bgObject 0 -200");
-		Assert.Equal(4.4f, bg.GetChild(0).position.y, 3);
+		host.Execute("drag 3 0 300");
+		Assert.Equal(3f, bg.GetChild(4).position.y, 3);
+		host.Execute("drag 3 0 -150");
+		Assert.Equal(1.5f, bg.GetChild(0).position.y, 3);
 	}
 }

@@ -47,6 +47,14 @@ public class FacebookTests
 		Assert.Equal(4, Host.Find("FriendsPopup/AllFriendsArea", false).transform.childCount);
 		Assert.Equal(new[] { "Bea", "Cole" }, Host.Find("FriendsPopup/AppFriendsArea", false).GetComponentsInChildren<GetImage>(true).Select(g => g.Name));
 		host.Execute("click FriendsTab1");
+		GetImage[] rows = Host.Find("FriendsPopup/AppFriendsArea", false).GetComponentsInChildren<GetImage>();
+		host.Execute("click SelectAll");
+		Assert.All(rows, g => Assert.Equal(0.5f, g.GetComponent<Renderer>().material.color.a));
+		host.Execute("click AskLivesBtn");
+		host.Execute("wait 1");
+		Assert.Empty(SentTo("Life"));
+		host.Execute("click SelectAll");
+		Assert.All(rows, g => Assert.Equal(1f, g.GetComponent<Renderer>().material.color.a));
 		host.Execute("click AskLivesBtn");
 		host.Execute("wait 1");
 		Assert.Equal(new[] { "10002", "10003" }, SentTo("Life"));

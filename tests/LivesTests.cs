@@ -49,9 +49,9 @@ public class LivesTests
 		host.Execute("click freeLivesDownload");
 		string game = PlayerPrefs.GetString("CClaiming");
 		Assert.Contains("OpenURL market://details?id=" + game, Device.Log[Device.Log.Count - 1]);
-		Device.Installed.Clear();
 		Assert.Contains("Install Game to claim Lives.", host.Execute("click freeLivesClaim"));
 		host.Execute("wait 1.5");
+		Device.Installed.Add(game);
 		Assert.Contains("earned 2 FREE Lives", host.Execute("click freeLivesClaim"));
 		host.Execute("wait 1");
 		Assert.Equal(6, Lives);

@@ -65,7 +65,7 @@ public class NativeTests
 
 		host.Execute("send GameConfigs2015 ShowLocalNotification 60");
 		host.Execute("send GameConfigs2015 moreGames");
-		Assert.Contains("notification in 60s: Lives are full! Come play!", Device.Log);
+		Assert.Contains(Device.Log, l => l.EndsWith(".scheduleLocalNotification(Lives are full! Come play!, 60)"));
 		Assert.Contains(Device.Log, l => l.StartsWith("OpenURL " + gameConfigs.menuAdClickLink));
 	}
 
@@ -80,7 +80,7 @@ public class NativeTests
 		foreach (string c in new[] { "click playBtn", "wait 2", "click lvlArrowBtn", "wait 1", "click Setting_Btn", "wait 1" }) host.Execute(c);
 		string said = host.Execute("click Setting_PromoBT");
 		Device.PromoCode = null;
-		Assert.Contains("promo code prompt: Enter Promo Code to Get 275 Coins Free, worth $9.99", Device.Log);
+		Assert.Contains(Device.Log, l => l.EndsWith(".usePromoCode(Enter Promo Code to Get 275 Coins Free, worth $9.99, PROMO2015)"));
 		Assert.Contains(toast, said);
 		Assert.Equal(entered != null, said.Contains("onPromoCode"));
 		Assert.Equal(coins, PlayerPrefs.GetInt(StoreManager.KEY_COINS));

@@ -1,3 +1,6 @@
+using System.IO;
+using System.Reflection;
+using System.Xml;
 using UnityEngine;
 using Xunit;
 
@@ -42,6 +45,27 @@ public class TutorialTests
 		foreach (string c in new[] { "click playBtn", "wait 2", "click Level_1", "click TR_Play", "wait 3" }) host.Execute(c);
 		Assert.Equal(100, NewUserHelp.CurrenthelpNumber);
 		Assert.False(Play.Find("transparentBg").activeSelf);
+	}
+
+	// The level data's showhelp starts the tutorial, whatever the level number.
+	[Theory]
+	[InlineData(1, 100)]
+	[InlineData(2, 0)]
+	public void TutorialStartsWhereTheLevelDataAsksForHelp(int level, int step)
+	{
+		FieldInfo doc = typeof(MironoLevelParserXML).GetField("xmlDoc", BindingFlags.NonPublic | BindingFlags.Static);
+		XmlDocument levels = new XmlDocument();
+		levels.LoadXml(File.ReadAllText(Path.Combine(Resources.Root, "chocodata.xml")));
+		levels.SelectSingleNode("choco/lv1").Attributes["showhelp"].Value = "0";
+		levels.SelectSingleNode("choco/lv2").Attributes["showhelp"].Value = "1";
+		doc.SetValue(null, levels);
+		try
+		{
+			LevelEndTests.StartLevel(level);
+			Assert.Equal(step, NewUserHelp.CurrenthelpNumber);
+			Assert.Equal(step == 0, Play.Find("transparentBg").activeSelf);
+		}
+		finally { doc.SetValue(null, null); }
 	}
 
 	[Fact]

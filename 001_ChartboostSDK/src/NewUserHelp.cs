@@ -1,7 +1,7 @@
 using UnityEngine;
 
-// The new-player tutorial's parts and state. On the tutorial level, with hints on, it starts the
-// first run of steps; ButtonsHandler (on the OK button) shows each step and advances on OK.
+// The new-player tutorial's parts and state. On a level whose data asks for help (showhelp), with hints
+// on, it starts the run of steps; ButtonsHandler (on the OK button) shows each step and advances on OK.
 public class NewUserHelp : MonoBehaviour {
 
 	public static NewUserHelp mee;
@@ -9,8 +9,7 @@ public class NewUserHelp : MonoBehaviour {
 	public static int CurrenthelpNumber = 100;
 	public static int helpCount;
 
-	const int TUTORIAL_LEVEL = 1;
-	// Level 1's run is steps 0 and 1 (OK on step 1 parks it).
+	// The run is steps 0 and 1 (OK on step 1 parks it).
 	const int FIRST_STEP = 0;
 	const int STEPS = 2;
 
@@ -35,7 +34,7 @@ public class NewUserHelp : MonoBehaviour {
 	void Start ()
 	{
 		gm = (GameManager)FindObjectOfType (typeof(GameManager));
-		if (MironoLevelParserXML.currentLevel == TUTORIAL_LEVEL && PlayerPrefs.GetInt ("hintsValue", 1) == 1) {
+		if (MironoLevelParserXML.currentLevelVo.showhelp != 0 && PlayerPrefs.GetInt ("hintsValue", 1) == 1) {
 			CurrenthelpNumber = FIRST_STEP;
 			helpCount = STEPS;
 			// After the board is built and ButtonsHandler has set its box scale.

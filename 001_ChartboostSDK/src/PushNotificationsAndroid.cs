@@ -11,11 +11,17 @@ public class PushNotificationsAndroid : MonoBehaviour {
 
 	public void clearLocalNotifications()
 	{
-		Device.Record("notifications cleared");
+		using (AndroidJavaClass notifications = new AndroidJavaClass("com.example.game.LocalNotifications"))
+		{
+			notifications.CallStatic("clearLocalNotifications");
+		}
 	}
 
 	public void scheduleLocalNotification(string text, int seconds)
 	{
-		Device.Record("notification in " + seconds + "s: " + text);
+		using (AndroidJavaClass notifications = new AndroidJavaClass("com.example.game.LocalNotifications"))
+		{
+			notifications.CallStatic("scheduleLocalNotification", text, seconds);
+		}
 	}
 }

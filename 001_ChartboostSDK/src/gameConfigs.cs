@@ -10,6 +10,8 @@ public class gameConfigs : MonoBehaviour {
 	public static string NoAdsDone = "NoAdsDone";
 	public static string menuAdClickLink = "market://search?q=pub:Example+Games";
 	public static string gamePackageID = "com.example.game";
+	// The native side of the bridge, reached as FBMainMenu reaches its web view.
+	const string NativeClass = "com.example.game.NativeBridge";
 
 	// The ad-free button is offered until the ads are removed.
 	public static bool needAdFreeButton {
@@ -30,7 +32,10 @@ public class gameConfigs : MonoBehaviour {
 
 	public static bool isGameInstalled(string packageName)
 	{
-		return Device.IsInstalled(packageName);
+		using (AndroidJavaClass nativeBridge = new AndroidJavaClass(NativeClass))
+		{
+			return nativeBridge.CallStatic<bool>("isGameInstalled", packageName);
+		}
 	}
 
 	public void jarToast(string message)
@@ -38,18 +43,20 @@ public class gameConfigs : MonoBehaviour {
 		Debug.Log("Toast: " + message);
 	}
 
-	// The device asks the player for a code and answers GameConfigs2015.onPromoCode; a cancelled prompt answers nothing.
+	// The device asks the player for a code, compares it with code and answers GameConfigs2015.onPromoCode "yes" or "no"; a cancelled prompt answers nothing.
 	public void usePromoCode(string message, string code)
 	{
-		Device.Record("promo code prompt: " + message);
-		string entered = Device.PromoCode;
-		if (entered == null)
-			return;
-		GameConfigs2015.mee.gameObject.SendMessage("onPromoCode", entered == code ? "yes" : "no");
+		using (AndroidJavaClass nativeBridge = new AndroidJavaClass(NativeClass))
+		{
+			nativeBridge.CallStatic("usePromoCode", message, code);
+		}
 	}
 
 	public void hideGplusBar()
 	{
-		Device.Record("hideGplusBar");
+		using (AndroidJavaClass nativeBridge = new AndroidJavaClass(NativeClass))
+		{
+			nativeBridge.CallStatic("hideGplusBar");
+		}
 	}
 }

@@ -77,7 +77,8 @@ namespace UnityEngine
 					if (!box.enabled) continue;
 					Vector3 s = box.transform.lossyScale, c = box.transform.position + Vector3.Scale(s, box.center);
 					float hx = Mathf.Abs(box.size.x * s.x) / 2, hy = Mathf.Abs(box.size.y * s.y) / 2, hz = Mathf.Abs(box.size.z * s.z) / 2;
-					if (Mathf.Abs(ray.origin.x - c.x) > hx || Mathf.Abs(ray.origin.y - c.y) > hy) continue;
+					// A box with no width or height (a page shrunk to scale 0) is not hit.
+					if (hx == 0 || hy == 0 || Mathf.Abs(ray.origin.x - c.x) > hx || Mathf.Abs(ray.origin.y - c.y) > hy) continue;
 					float z = c.z - hz;
 					if (Mathf.Abs(z - ray.origin.z) > distance || z >= bestZ) continue;
 					best = box;

@@ -20,6 +20,17 @@ namespace UnityEngine
 			Log.Add(what);
 			Console.WriteLine("[device] " + what);
 		}
+
+		// The native side's answers to AndroidJavaClass calls: the installed-app check, and the promo prompt, which
+		// answers onPromoCode to GameConfigs2015 as UnitySendMessage does (nothing when no code is entered).
+		internal static object CallStatic(string className, string method, object[] args)
+		{
+			Record("CallStatic " + className + "." + method + "(" + string.Join(", ", args) + ")");
+			if (method == "isGameInstalled") return IsInstalled((string)args[0]);
+			if (method == "usePromoCode" && PromoCode != null)
+				GameObject.Find("GameConfigs2015").SendMessage("onPromoCode", PromoCode == (string)args[1] ? "yes" : "no");
+			return null;
+		}
 	}
 
 	public static class Application
@@ -37,9 +48,6 @@ namespace UnityEngine
 		public static void OpenURL(string url)
 		{
 			Device.Record("OpenURL " + url);
-			int i = url.IndexOf("id=", StringComparison.Ordinal);
-			if ((url.StartsWith("market://details") || url.Contains("play.google.com/store/apps/details")) && i >= 0)
-				Device.Installed.Add(url.Substring(i + 3).Split('&')[0]);
 		}
 
 		public static void Quit()
@@ -75,7 +83,8 @@ namespace UnityEngine
 	{
 		protected readonly string className;
 		public AndroidJavaObject(string className, params object[] args) { this.className = className; }
-		public void CallStatic(string methodName, params object[] args) { Device.Record("CallStatic " + className + "." + methodName + "(" + string.Join(", ", args ?? new object[0]) + ")"); }
+		public void CallStatic(string methodName, params object[] args) { Device.CallStatic(className, methodName, args); }
+		public T CallStatic<T>(string methodName, params object[] args) { return (T)Device.CallStatic(className, methodName, args); }
 		public void Dispose() { }
 	}
 
