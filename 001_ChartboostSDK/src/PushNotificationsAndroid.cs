@@ -3,6 +3,7 @@ using UnityEngine;
 // Push registration and local notifications; sits on the GameConfigs2015 object.
 public class PushNotificationsAndroid : MonoBehaviour {
 	public static string myPushTag = string.Empty;
+	const string NativeClass = "com.example.game.LocalNotifications";
 
 	void Awake()
 	{
@@ -11,7 +12,7 @@ public class PushNotificationsAndroid : MonoBehaviour {
 
 	public void clearLocalNotifications()
 	{
-		using (AndroidJavaClass notifications = new AndroidJavaClass("com.example.game.LocalNotifications"))
+		using (AndroidJavaClass notifications = new AndroidJavaClass(NativeClass))
 		{
 			notifications.CallStatic("clearLocalNotifications");
 		}
@@ -19,7 +20,7 @@ public class PushNotificationsAndroid : MonoBehaviour {
 
 	public void scheduleLocalNotification(string text, int seconds)
 	{
-		using (AndroidJavaClass notifications = new AndroidJavaClass("com.example.game.LocalNotifications"))
+		using (AndroidJavaClass notifications = new AndroidJavaClass(NativeClass))
 		{
 			notifications.CallStatic("scheduleLocalNotification", text, seconds);
 		}
