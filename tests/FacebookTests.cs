@@ -93,4 +93,17 @@ public class FacebookTests
 		Assert.Equal("DISCONNECT", Text("Setting_FB/LoginText"));
 		Assert.Equal(75, PlayerPrefs.GetInt("GAMEKEY4COINS"));
 	}
+
+	// A life send that fails (the session ended with the requests popup open) closes the popup and keeps the requests.
+	[Fact]
+	public void AFailedLifeSendClosesThePopupAndKeepsTheRequests()
+	{
+		Host host = NewGame();
+		foreach (string line in new[] { "click playBtn", "wait 2", "click Setting_FB", "wait 4", "click FBMessages", "wait 1",
+			"send FBMainMenu LoginEventHandler", "click SendLivesBtn", "wait 1" })
+			host.Execute(line);
+		Assert.Null(Play.Find("RequestListPopupPrefab(Clone)"));
+		Assert.DoesNotContain("500001_10001", FBMainMenu.RemovedRequestIDS);
+		Assert.Equal("2", Text("FBMessages/CountText"));
+	}
 }

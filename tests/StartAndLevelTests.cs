@@ -46,6 +46,11 @@ public class StartAndLevelTests
 		Assert.Equal(id, ParseUser.CurrentUser["myname"]);
 		Assert.Equal(1, Today().Get<int>("NU"));
 		Assert.False(Today().ContainsKey("OU"));
+		// The day's analytics are keyed by the whole date, and the user id alone is no password.
+		Assert.Equal(int.Parse(ParseUser.CurrentUser.UpdatedAt.Value.ToString("yyyyMMdd")), Today().Get<int>("OnDate"));
+		var guess = ParseUser.LogInAsync(id, id);
+		host.Execute("wait 0.1");
+		Assert.True(guess.IsFaulted);
 
 		PlayerPrefs.SetInt("GAMEKEY4COINS", 20);
 		Run(Start(true), "wait 1");
@@ -68,17 +73,23 @@ public class StartAndLevelTests
 		Assert.Equal(new[] { 7, 7 }, new[] { board.GetLength(0), board.GetLength(1) });
 		LevelVO vo = MironoLevelParserXML.currentLevelVo;
 		Assert.Equal(new[] { 2, 4, 4, 1, 1 }, new[] { vo.rockCount, vo.lockCount, vo.FrozenCount, vo.ShaddedpanelCount, vo.BearCount });
+		Assert.True(vo.isGlassToBreak);
+		Run(host, "scene LevelSelection", "wait 1", "click Level_1", "wait 2");
+		Assert.False(vo.isGlassToBreak);
 	}
 
-	[Fact]
-	public void RowWithAnotherDigitCountShowsDigitsErrorForFourSeconds()
+	// A short panel row, then a row whose strength digits are fewer than its panels (read as 0).
+	[Theory]
+	[InlineData("<row panels=\"11\" pStrength=\"00\" piecpowerary=\"00\"/>")]
+	[InlineData("<row panels=\"111\" pStrength=\"00\" piecpowerary=\"000\"/>")]
+	public void RowWithAnotherDigitCountShowsDigitsErrorForFourSeconds(string secondRow)
 	{
 		string root = Resources.Root, dir = Path.Combine(Path.GetTempPath(), "game-tests-resources");
 		Directory.CreateDirectory(dir);
 		foreach (string f in Directory.GetFiles(root)) File.Copy(f, Path.Combine(dir, Path.GetFileName(f)), true);
 		File.WriteAllText(Path.Combine(dir, "chocodata.xml"), "<choco boards=\"1\">" +
 			"<lv1 activeObj=\"4\" bid=\"bad\" score=\"100\" moves=\"5\" timebase=\"0\" treasures=\"\" collecttarget=\"\" showhelp=\"0\"/>" +
-			"<bad><row panels=\"111\" pStrength=\"000\" piecpowerary=\"000\"/><row panels=\"11\" pStrength=\"00\" piecpowerary=\"00\"/></bad>" +
+			"<bad><row panels=\"111\" pStrength=\"000\" piecpowerary=\"000\"/>" + secondRow + "</bad>" +
 			"<totallevels count=\"1\"/></choco>");
 		Resources.Root = dir;
 		try
@@ -88,6 +99,8 @@ public class StartAndLevelTests
 			Assert.Equal("Digits Error in bad", Play.Text("messageTxt"));
 			host.Execute("wait 3.2");
 			Assert.Equal("", Play.Text("messageTxt"));
+			Run(host, "click TR_Play", "wait 3");
+			Assert.NotNull(Play.Find("GameManager").GetComponent<GameManager>().board);
 		}
 		finally
 		{

@@ -88,6 +88,7 @@ public class BoosterPanel : MonoBehaviour {
 		iTween.FadeTo(closeImg,iTween.Hash("alpha",0,"time",0.1f));
 
 
+		iTween.Stop(buyImg);
 		iTween.ScaleTo(buyImg,iTween.Hash("x",0.7f,"y",0.7f,"time",0.1f,"easetype","easeOutBack"));
 		iTween.FadeTo(buyImg,iTween.Hash("alpha",0,"time",0.1f));
 

@@ -176,7 +176,7 @@ public class ExitPage : MonoBehaviour {
 				gameObject.SetActive (false);
                 
 		
-				WebViewTest.ismoreGamesShowing = false;
+				WebViewTest.mee.hidWebView();
 
 		}
 		else

@@ -130,7 +130,7 @@ public class FBLoginButton : MonoBehaviour {
         } else {
 			if (!IsShare){
 				isButtonClick = false;
-				LoginText.text = "CONNECT";
+				if (LoginText) LoginText.text = "CONNECT";
 			}
 			if (IsAskForLives){
             	LoginText.text = "GET LIVES";	

@@ -953,8 +953,8 @@ public class FBMainMenu :  MonoBehaviour
 	
 	private void SendLives()
 	{
+		// The answered requests are deleted in lifeSentCallback, once the lives were sent.
 		sendLife(SendLifeIds.ToArray());
-		DeleteRequest(SendRequestIds.ToArray ());
 	}
 	
 	private void AcceptLives()
@@ -1288,8 +1288,9 @@ public class FBMainMenu :  MonoBehaviour
                 }
                 else if (responseObject.TryGetValue("request", out obj))
                 {
-                    // Only a life that was actually sent refreshes the requests and closes the
-                    // request popup.
+                    // Only a life that was actually sent deletes the answered requests and
+                    // refreshes them.
+                    DeleteRequest(SendRequestIds.ToArray ());
                     RefreshRequests();
                     RequestPopup.GetComponentInChildren<ClosePopup>().DestroyThis();
                     Util.Log("Life sent");

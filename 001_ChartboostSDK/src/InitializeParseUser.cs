@@ -31,18 +31,25 @@ public class InitializeParseUser : MonoBehaviour {
 			string userIDNew="T"+deviceId;
 			userIDNew=userIDNew.Substring(0,15);
 			PlayerPrefs.SetString("userID",userIDNew);
+			PlayerPrefs.SetString("userPass",Guid.NewGuid().ToString());
 		}
 		
 		userId=PlayerPrefs.GetString("userID");
+		// An account made before a password was kept still logs in with the user id.
+		string userPass=PlayerPrefs.GetString("userPass",userId);
 		
 
 		user = new ParseUser() { 
 			Username = userId, 
-			Password = userId
+			Password = userPass
 		};
 
 		user.SignUpAsync().ContinueWith(t => {
-			ParseUser.LogInAsync(userId,userId).ContinueWith(tt => {
+			ParseUser.LogInAsync(userId,userPass).ContinueWith(tt => {
+				if(tt.IsFaulted){
+					Debug.LogWarning("Kestrel Parse log-in failed: "+tt.Exception);
+					return;
+				}
 
 				if (!ParseUser.CurrentUser.ContainsKey("myname"))
 				{
@@ -310,6 +317,7 @@ public class InitializeParseUser : MonoBehaviour {
 				Debug.Log("Level complete analytics");
 				storeAnlyticsData(key);
 			}
+			ParseUser.CurrentUser.SaveAsync();
 			return;
 		}
 		else{
@@ -346,7 +354,7 @@ public class InitializeParseUser : MonoBehaviour {
 			Debug.LogWarning("Kestrel Parse User is Null Can't save Data..");
 			return;
 		}
-		todayDateObj=null;
+		ParseObject todayDateObj=null;
 		int myUpDate=getDateFromParse();
 		Debug.Log("kestrel got myUpDate="+myUpDate);
 		var query = ParseObject.GetQuery("LevelsPlay").WhereGreaterThanOrEqualTo("OnDate", myUpDate-1);
@@ -426,8 +434,8 @@ public class InitializeParseUser : MonoBehaviour {
 	
 	private static int getDateFromParse(){
 		Debug.Log("Kestrel currentUsertime="+ParseUser.CurrentUser.UpdatedAt.ToString());
-		string daa = ParseUser.CurrentUser.UpdatedAt.ToString().Split('/')[1];
-		return int.Parse(daa);
+		DateTime daa = ParseUser.CurrentUser.UpdatedAt.Value;
+		return daa.Year*10000+daa.Month*100+daa.Day;
 		
 	}
 }

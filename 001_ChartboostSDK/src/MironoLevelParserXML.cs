@@ -76,6 +76,7 @@ public class MironoLevelParserXML : MonoBehaviour {
 
 			int wholepanelLength=0;
 			currentLevelVo.bheight=lvlNode.ChildNodes.Count;
+			currentLevelVo.isGlassToBreak=false;
 
 		for(int i=0;i<lvlNode.ChildNodes.Count;i++)
 		{
@@ -99,7 +100,7 @@ public class MironoLevelParserXML : MonoBehaviour {
 
 			// Every row must match the first row's digit count, and its pStrength and piecpowerary
 			// strings must match that too. This chain shows at most one message per row, and
-			// parsing goes on afterwards.
+			// parsing goes on afterwards, a missing strength or power digit reading as 0.
 			if(wholepanelLength!=strenghstr.Length){
 					showMessage("Digits Error in "+ currentLevelVo.myBoardID);
 				}else
@@ -123,8 +124,8 @@ public class MironoLevelParserXML : MonoBehaviour {
 				// Each character is one cell holding a single digit. Any non-digit makes int.Parse
 				// throw.
 				panelList.Add((int.Parse(panelstr[j].ToString())));
-				pStrengthList.Add((int.Parse(strenghstr[j].ToString())));
-				powerList.Add((int.Parse(powerstr[j].ToString())));
+				pStrengthList.Add(j<strenghstr.Length ? int.Parse(strenghstr[j].ToString()) : 0);
+				powerList.Add(j<powerstr.Length ? int.Parse(powerstr[j].ToString()) : 0);
 				if(currentLevelVo.showhelp!=0){
 				powerListColor.Add((int.Parse(pcolors[j].ToString())));
 					}

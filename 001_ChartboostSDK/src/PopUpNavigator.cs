@@ -497,7 +497,7 @@ public class PopUpNavigator : MonoBehaviour {
             }
 
             iTween.MoveTo(soundOnBtn, iTween.Hash("x", UIResolutionSet.newPosX(-7.366261f), "time", .3, "delay", .2f, "easetype", "linear"));
-            iTween.MoveTo(soundOffBtn, iTween.Hash("x", UIResolutionSet.newPosX(-7.366261f), "time", .3, "delay", .2f, "easetype", "linear", "islocal", true));
+            iTween.MoveTo(soundOffBtn, iTween.Hash("x", UIResolutionSet.newPosX(-7.366261f), "time", .3, "delay", .2f, "easetype", "linear"));
 
             iTween.MoveTo(GameObject.Find("footerTransparentBg").gameObject, iTween.Hash("y", -9.016418f, "time", 0,
                                                                                      "delay", 0, "easetype", "linear"));

@@ -25,7 +25,7 @@ public class RopeJarAnimScript : MonoBehaviour
 		}
 		else
 		{
-			iTween.RotateTo(gameObject, iTween.Hash(moveaxis, movefrom, "time", movetime, "easeType", "easeInOutQuad", "OnComplete", "onComp3", "islocal", true ));
+			iTween.RotateTo(gameObject, iTween.Hash(moveaxis, movefrom, "time", movetime, "easeType", "easeInOutQuad", "OnComplete", "onComp4", "islocal", true ));
 		}
 	}
 	/// <summary>

@@ -222,8 +222,9 @@ public class Scroll : MonoBehaviour {
 	}
 	
 	void CloseRequestPopupHandler () {
+		// A requests popup is made anew each time it opens, so closing it destroys it.
 		FBMainMenu.IsFBPopupOpened = false;
-		Destroy (this);
+		Destroy (gameObject);
 	}
 	
 	public void showFBConnecting() {

@@ -168,9 +168,8 @@ public class SettingPageAnim : MonoBehaviour {
 		// earn-coins image above it; otherwise only the share button shows, at y -4.4.
 		if (PlayerPrefs.GetInt ("FBLoginForFirstTime", 0) == 0) {
 
-			// The z value comes from world position.z and is written into a local position.
-			FbshareBtn.transform.localPosition = new Vector3 (0f, -5f, FbshareBtn.transform.position.z);
-			earnCoinsImg.transform.localPosition = new Vector3 (0f, -2.45f, earnCoinsImg.transform.position.z);
+			FbshareBtn.transform.localPosition = new Vector3 (0f, -5f, FbshareBtn.transform.localPosition.z);
+			earnCoinsImg.transform.localPosition = new Vector3 (0f, -2.45f, earnCoinsImg.transform.localPosition.z);
 
 			iTween.ScaleTo(FbshareBtn,iTween.Hash("x",1,"y",1,"time",1,"delay",0.7,"easetype","easeOutBack","islocal",true));
 			iTween.ScaleTo(earnCoinsImg,iTween.Hash("x",1,"y",1,"time",1,"delay",0.7,"easetype","easeOutBack","islocal",true));
@@ -179,7 +178,7 @@ public class SettingPageAnim : MonoBehaviour {
 			iTween.FadeTo(earnCoinsImg,iTween.Hash("alpha",1,"time",1,"delay",0.7,"easetype","easeOutBack","islocal",true));
 
 		} else {
-			FbshareBtn.transform.localPosition = new Vector3 (0f, -4.4f, FbshareBtn.transform.position.z);
+			FbshareBtn.transform.localPosition = new Vector3 (0f, -4.4f, FbshareBtn.transform.localPosition.z);
 
 			// Here earnCoinsImg is not scaled, but its fade to 1 further down still runs, so it
 			// stays at zero scale and is not seen.

@@ -42,7 +42,7 @@ public class Spinit : MonoBehaviour {
 		PlayerPrefs.GetInt ("SpinCount", spincount);
 		print (PlayerPrefs.GetInt ("SpinCount", spincount) + "==spinnum");
 		speed = 0.005f + Random.Range (4f,8f);
-		SpinWheel.transform.rotation = new Quaternion(0, 0, 0, 0);
+		SpinWheel.transform.rotation = Quaternion.identity;
 					if (PlayerPrefs.GetInt ("SpinCount", spincount) <= 0) {
 			BetAmount.GetComponent<TextMesh> ().text = "Free";
 				} else {

@@ -43,14 +43,14 @@ public class freeLivesPopup : MonoBehaviour
 				// download button is shown. Only one of the two buttons is scaled in.
 				if (PlayerPrefs.GetString ("CClaiming", string.Empty) != string.Empty) {
 						Debug.Log ("claim is not empty::" + PlayerPrefs.GetString ("CClaiming", string.Empty));
-						iTween.ScaleTo (claimBtn, iTween.Hash ("x", 0.7f, "y", 0.7f, "time", 0.5f, "dealy", 0.5f, "easetype", iTween.EaseType.spring));
+						iTween.ScaleTo (claimBtn, iTween.Hash ("x", 0.7f, "y", 0.7f, "time", 0.5f, "delay", 0.5f, "easetype", iTween.EaseType.spring));
 				
 				} else {
 						Debug.Log ("claim is empty");
-						iTween.ScaleTo (downloadBtn, iTween.Hash ("x", 0.7f, "y", 0.7f, "time", 0.5f, "dealy", 0.5f, "easetype", iTween.EaseType.spring));
+						iTween.ScaleTo (downloadBtn, iTween.Hash ("x", 0.7f, "y", 0.7f, "time", 0.5f, "delay", 0.5f, "easetype", iTween.EaseType.spring));
 				}
 
-				iTween.ScaleTo (freeLivesCloseBtn, iTween.Hash ("x", 1f, "y", 1f, "time", 0.5f, "dealy", 0.6f, "easetype", iTween.EaseType.spring));
+				iTween.ScaleTo (freeLivesCloseBtn, iTween.Hash ("x", 1f, "y", 1f, "time", 0.5f, "delay", 0.6f, "easetype", iTween.EaseType.spring));
 				TargetBoard.obj.ShowBlackImage ();
 		}
 
@@ -59,9 +59,9 @@ public class freeLivesPopup : MonoBehaviour
 				// Both buttons are shrunk because show may have opened either one.
 				TargetBoard.obj.IsLevelOpened = false;
 				iTween.ScaleTo (freeLivesCloseBtn, iTween.Hash ("x", 0f, "y", 0f, "time", 0.3f, "easetype", iTween.EaseType.easeInBack));
-				iTween.ScaleTo (downloadBtn, iTween.Hash ("x", 0f, "y", 0f, "time", 0.3f, "dealy", 0.2f, "easetype", iTween.EaseType.easeInBack));
-				iTween.ScaleTo (claimBtn, iTween.Hash ("x", 0f, "y", 0f, "time", 0.3f, "dealy", 0.2f, "easetype", iTween.EaseType.easeInBack));
-				iTween.ScaleTo (freeLivesBG, iTween.Hash ("x", 0f, "y", 0f, "time", 0.3f, "dealy", 0.5f, "easetype", iTween.EaseType.easeInBack));
+				iTween.ScaleTo (downloadBtn, iTween.Hash ("x", 0f, "y", 0f, "time", 0.3f, "delay", 0.2f, "easetype", iTween.EaseType.easeInBack));
+				iTween.ScaleTo (claimBtn, iTween.Hash ("x", 0f, "y", 0f, "time", 0.3f, "delay", 0.2f, "easetype", iTween.EaseType.easeInBack));
+				iTween.ScaleTo (freeLivesBG, iTween.Hash ("x", 0f, "y", 0f, "time", 0.3f, "delay", 0.5f, "easetype", iTween.EaseType.easeInBack));
 				TargetBoard.obj.HideBlackImage ();
 		}
 

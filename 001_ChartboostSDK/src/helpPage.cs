@@ -79,7 +79,7 @@ public class helpPage : MonoBehaviour {
 		// Stops the close button's running tweens so they do not compete with the shrink below.
 		iTween.Stop (helpClose);
 		iTween.ScaleTo (helpClose, iTween.Hash ("x", 0f, "y", 0f, "time", 0.4f, "delay", 0, "easetype", iTween.EaseType.easeInBack));
-		iTween.FadeTo (helpClose, iTween.Hash ("alpha", 0, "time", 0.4f, "dealy", 0.3f));
+		iTween.FadeTo (helpClose, iTween.Hash ("alpha", 0, "time", 0.4f, "delay", 0.3f));
 		
 		iTween.ScaleTo (helpNextBtn, iTween.Hash ("x", 0f, "y", 0f, "time", 0.5f, "delay", 0.2, "easetype", iTween.EaseType.easeInBack, "islocal", true));
 		iTween.FadeTo (helpNextBtn, iTween.Hash ("alpha", 0, "time", 0.3f, "delay", 0.5, "easetype", "easeOutBack", "islocal", true));

@@ -40,8 +40,8 @@ public class onMouseDownFun : MonoBehaviour {
 		}
 		if (gameObject.name == "freeLivesDownload") {
 			GameConfigs2015.downLoadNewGame ();
-			iTween.ScaleTo(freeLivesPopup.obj.downloadBtn,iTween.Hash("x",0f,"y",0f,"time",0.2f,"dealy",2f,"easetype",iTween.EaseType.linear));
-			iTween.ScaleTo(freeLivesPopup.obj.claimBtn,iTween.Hash("x",0.7f,"y",0.7f,"time",0.2f,"dealy",2f,"easetype",iTween.EaseType.linear));
+			iTween.ScaleTo(freeLivesPopup.obj.downloadBtn,iTween.Hash("x",0f,"y",0f,"time",0.2f,"delay",2f,"easetype",iTween.EaseType.linear));
+			iTween.ScaleTo(freeLivesPopup.obj.claimBtn,iTween.Hash("x",0.7f,"y",0.7f,"time",0.2f,"delay",2f,"easetype",iTween.EaseType.linear));
 		}
 		if (gameObject.name == "freeLivesBtn") {
 			if(GameConfigs2015.currenGame != string.Empty)

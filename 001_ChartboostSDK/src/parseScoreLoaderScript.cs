@@ -83,15 +83,19 @@ public class parseScoreLoaderScript : MonoBehaviour {
 			
 			var query = ParseUser.Query.WhereContainedIn("FBUserID",AppFriendsIDAry).WhereExists(StoreManager.levelsUnlockedStr);
 			query.FindAsync().ContinueWith(t => {
+				if(t.IsFaulted){
+					Debug.LogError("Friends' levels query failed: " + t.Exception);
+					return;
+				}
 				addingAppPlayers(t.Result);
 			});
 		}
 	}
 	private static void addingAppPlayers(IEnumerable<ParseUser> friends)
 	{
-		// The list is rebuilt on every result. Friends at the player's own level and the user's
-		// own record are skipped, then the player is appended last.
-		currentPlayingFriends = new List<AppFriends>();
+		// The list is rebuilt on every result, and readers get it once it is full. Friends at the
+		// player's own level and the user's own record are skipped, then the player is appended last.
+		List<AppFriends> playingFriends = new List<AppFriends>();
 		Debug.Log("friends : " + friends);
 		foreach(var Person in friends)
 		{
@@ -103,14 +107,15 @@ public class parseScoreLoaderScript : MonoBehaviour {
 			Pobj.CurrentLevel = LevelNo;
 			Pobj.FBUserID = FBUserID;
 			Debug.Log ("friends : " + FBUserID + " levels " + LevelNo);
-			currentPlayingFriends.Add(Pobj);
+			playingFriends.Add(Pobj);
 			
 			Debug.Log("Level No : " + LevelNo + " FB User ID : " + FBUserID);
 		}
 		AppFriends Pobj1 = new AppFriends();
 		Pobj1.CurrentLevel = PlayerCurrentLevel;
 		Pobj1.FBUserID = FB.UserId;
-		currentPlayingFriends.Add(Pobj1);
+		playingFriends.Add(Pobj1);
+		currentPlayingFriends = playingFriends;
 	}
 	
 	private int LevelNo;
@@ -147,6 +152,10 @@ public class parseScoreLoaderScript : MonoBehaviour {
 		// createSlider.
 		query.FindAsync().ContinueWith(t =>
 		                               {
+			if(t.IsFaulted){
+				Debug.LogError("Friends' scores query failed: " + t.Exception);
+				return;
+			}
 			results = t.Result;
 
 			noOfItems=0;

@@ -107,6 +107,8 @@ public class GameConfigs2015 : MonoBehaviour {
 		} else if (PlayerPrefs.GetString("sentref", "no") != "yes" && PlayerPrefs.GetString("sentref").Length > 3) {
 			print ("quill referrer GC2015 failed last time trying now..=" + PlayerPrefs.GetString("sentref"));
 			StartCoroutine(referrerstore(PlayerPrefs.GetString("sentref")));
+		} else {
+			processingRef = false;
 		}
 	}
 	
