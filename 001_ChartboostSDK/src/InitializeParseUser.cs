@@ -347,8 +347,6 @@ public class InitializeParseUser : MonoBehaviour {
 
 
 
-	static ParseObject todayDateObj = null;
-	
 	public static void storeAnlyticsData(string keyyy,bool IsLevelFail=false){
 		if(ParseUser.CurrentUser==null){
 			Debug.LogWarning("Kestrel Parse User is Null Can't save Data..");
