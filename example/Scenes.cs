@@ -373,7 +373,7 @@ public static class Scenes
 		Wire(story, "storyBoardSkipBtn=storySkipBtn", "AllTransforms=" + string.Join(",", stops));
 	}
 
-	// ---- the tap-the-dots scene that DotsPlacementScript comes from (DESIGN D1); no game scene loads it ----
+	// ---- the tap-the-dots scene that DotsPlacementScript comes from; no game scene loads it ----
 	static void Dots(GameObject cam)
 	{
 		// The dots sit at world y = finger y / (hOffselt / 2) = finger y / 100, the stand-in's pixels a unit:

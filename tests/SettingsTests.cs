@@ -1,4 +1,4 @@
-// J8 settings (page, sound and music, notifications, hints, about, in-game footer) and J9 help pages, through the host.
+// Settings (page, sound and music, notifications, hints, about, in-game footer) and help pages, through the host.
 using Parse;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// J1 first start, J2 level data, J19 scenes.
+// First start, level data and scenes.
 using System;
 using System.IO;
 using System.Linq;
