@@ -79,10 +79,10 @@ public class FBMainMenu :  MonoBehaviour
 	
 	private static FBMainMenu _instance;	
 	
-	private static System.Collections.Generic.List<object> friends = null;
-	private static System.Collections.Generic.List<object> invitableFriends = null;
-	private static System.Collections.Generic.Dictionary<string, string> profile = null;
-	private static System.Collections.Generic.List<object> scores = null;
+	private static List<object> friends = null;
+	private static List<object> invitableFriends = null;
+	private static Dictionary<string, string> profile = null;
+	private static List<object> scores = null;
 	
 	public static Dictionary<string, Texture> friendImages = new Dictionary<string, Texture>();
 	
@@ -295,7 +295,7 @@ public class FBMainMenu :  MonoBehaviour
 		
 		if(MironoLevelParserXML.currentLevelVo.showhelp != 0)
 		{
-						WinningConditions win = FindObjectOfType<WinningConditions>() as WinningConditions;
+						WinningConditions win = FindObjectOfType<WinningConditions>();
 						if (win) {
 								win.StartTimer ();
 						}
@@ -401,7 +401,7 @@ public class FBMainMenu :  MonoBehaviour
 	
 	public void InviteShare()
 	{
-		string message = ((ParseObject)ParseUser.CurrentUser)["myname"].ToString() + " invited you to play Jewels King!";
+		string message = ParseUser.CurrentUser["myname"].ToString() + " invited you to play Jewels King!";
 		FB.Feed(FB.UserId, GAME_URL, GAME_NAME, string.Empty, message, GAME_ICON_URL, string.Empty, string.Empty, string.Empty, string.Empty, null, ShareCallBack); 
 		
 	}
@@ -1308,7 +1308,7 @@ public class FBMainMenu :  MonoBehaviour
 
 	private delegate void LoadPictureCallback(Texture texture);
 
-	private System.Collections.IEnumerator LoadPictureEnumerator(string url, LoadPictureCallback callback)
+	private IEnumerator LoadPictureEnumerator(string url, LoadPictureCallback callback)
 	{
 		WWW www = new WWW(url);
 		yield return www;

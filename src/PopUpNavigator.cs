@@ -212,7 +212,7 @@ public class PopUpNavigator : MonoBehaviour {
             valuestr = string.Empty;
             for (int i = 0; i < arr.Length; i++)
             {
-                valuestr += (char)arr[i];
+                valuestr += arr[i];
             }
             PlayerPrefs.SetString(StoreManager.levelstarsStr, valuestr);
 
@@ -235,7 +235,7 @@ public class PopUpNavigator : MonoBehaviour {
             valuestr = string.Empty;
             for (int i = 0; i < arr.Length; i++)
             {
-                valuestr += (char)arr[i];
+                valuestr += arr[i];
             }
             PlayerPrefs.SetString(StoreManager.levelstarsStr, valuestr);
 
@@ -255,7 +255,7 @@ public class PopUpNavigator : MonoBehaviour {
             valuestr = string.Empty;
             for (int i = 0; i < arr.Length; i++)
             {
-                valuestr += (char)arr[i];
+                valuestr += arr[i];
             }
             PlayerPrefs.SetString(StoreManager.levelstarsStr, valuestr);
             print("------------------" + arr[MironoLevelParserXML.currentLevel - 1]);
@@ -295,10 +295,10 @@ public class PopUpNavigator : MonoBehaviour {
         // When the online profile already has this level, the local best is uploaded only if it is
         // not lower than the online value, so a higher online score is kept. Without a login or
         // without the key, the local best is always sent when the Parse object exists.
-        if (FB.IsLoggedIn && Parse.ParseUser.CurrentUser != null && ((Parse.ParseObject)Parse.ParseUser.CurrentUser).ContainsKey(levelKeyToParse))
+        if (FB.IsLoggedIn && Parse.ParseUser.CurrentUser != null && Parse.ParseUser.CurrentUser.ContainsKey(levelKeyToParse))
         {
 
-            if (int.Parse(((Parse.ParseObject)Parse.ParseUser.CurrentUser)[levelKeyToParse].ToString()) > High_Score[MironoLevelParserXML.currentLevel - 1])
+            if (int.Parse(Parse.ParseUser.CurrentUser[levelKeyToParse].ToString()) > High_Score[MironoLevelParserXML.currentLevel - 1])
             {
 
             }
@@ -345,7 +345,7 @@ public class PopUpNavigator : MonoBehaviour {
     }
     public void HideLevelFail()
     {
-        ((Transform)LevelFailBg.transform.parent).gameObject.SetActive(false);
+        LevelFailBg.transform.parent.gameObject.SetActive(false);
         blackbg.gameObject.SetActive(false);
     }
     public void showNoTimePop()
@@ -353,14 +353,14 @@ public class PopUpNavigator : MonoBehaviour {
         HideAllPages();
         prevPop2 = prevPop1;
         prevPop1 = "showNoTimePop";
-        ((Transform)keepPlay.transform.parent).gameObject.SetActive(true);
+        keepPlay.transform.parent.gameObject.SetActive(true);
         blackbg.gameObject.SetActive(true);
 
     }
 
     public void hideNoTimePop()
     {
-        ((Transform)keepPlay.transform.parent).gameObject.SetActive(false);
+        keepPlay.transform.parent.gameObject.SetActive(false);
         blackbg.gameObject.SetActive(false);
 
     }
@@ -369,7 +369,7 @@ public class PopUpNavigator : MonoBehaviour {
         HideAllPages();
         prevPop2 = prevPop1;
         prevPop1 = "showNoMovesPop";
-        ((Transform)keepPlaying.transform.parent).gameObject.SetActive(true);
+        keepPlaying.transform.parent.gameObject.SetActive(true);
         blackbg.gameObject.SetActive(true);
 
     }
@@ -378,7 +378,7 @@ public class PopUpNavigator : MonoBehaviour {
     {
         // Hiding the no-moves popup also hides the no-time popup, so both close together.
         hideNoTimePop();
-        ((Transform)keepPlaying.transform.parent).gameObject.SetActive(false);
+        keepPlaying.transform.parent.gameObject.SetActive(false);
         blackbg.gameObject.SetActive(false);
     }
     public void OkClicked()
@@ -409,12 +409,12 @@ public class PopUpNavigator : MonoBehaviour {
         GameManager.gamePaused = true;
 
         blackbg.gameObject.SetActive(true);
-        ((Transform)buy_0_99.transform.parent).gameObject.SetActive(true);
+        buy_0_99.transform.parent.gameObject.SetActive(true);
     }
 
     public void HidePurchases()
     {
-        ((Transform)buy_0_99.transform.parent).gameObject.SetActive(false);
+        buy_0_99.transform.parent.gameObject.SetActive(false);
         GameManager.gamePaused = false;
         blackbg.gameObject.SetActive(false);
     }

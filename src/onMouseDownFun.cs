@@ -279,7 +279,7 @@ public class onMouseDownFun : MonoBehaviour {
 			
 			RPlayer.obj.PlaySource5Clip(0,1000);
 			
-			clickBtName=((GameObject)gameObject.transform.parent.gameObject).name;
+			clickBtName=gameObject.transform.parent.gameObject.name;
 			
 			BoosterPanel.obj.DisplayBooster(clickBtName);
 		}

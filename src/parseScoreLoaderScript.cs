@@ -133,7 +133,7 @@ public class parseScoreLoaderScript : MonoBehaviour {
 		
 		SliderControlHorizontal.IsForcedHide = false;
 		LevelNo = missionNo;
-		var query = (ParseQuery<ParseUser>)null;
+		ParseQuery<ParseUser> query = null;
 
 		if(FB.IsLoggedIn){
 			Debug.Log ("Yes logged in To FB");
