@@ -22,8 +22,7 @@ public class Calc : MonoBehaviour {
 
 	}
 	float getDiff(int indx){
-		float angle = getFAngle (refpoints [indx]);
-		return angle;
+		return getFAngle (refpoints [indx]);
 	}
 	float getAngle(Transform trans){
 		float angle =Mathf.Atan2 (centerpoint.transform.position.y - trans.transform.position.y, centerpoint.transform.position.x - trans.transform.position.x);

@@ -61,7 +61,6 @@ public class Dailynew : MonoBehaviour
 			
 			StartCoroutine ("NewAcheivement");
 		}
-		TimeSpan temp = DateTime.Now - currenttime;
 
 		if (test == "true") {
 

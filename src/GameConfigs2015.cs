@@ -33,8 +33,7 @@ public class GameConfigs2015 : MonoBehaviour {
 	void Start () {
 		
 		if (PlayerPrefs.HasKey("GivenLives")) {
-			DateTime dt = DateTime.Now;
-			TimeSpan duration = dt.Subtract(DateTime.Parse(PlayerPrefs.GetString("GivenLives")));
+			TimeSpan duration = DateTime.Now.Subtract(DateTime.Parse(PlayerPrefs.GetString("GivenLives")));
 			if (duration.Days >= 1) {
 				PlayerPrefs.DeleteKey("GivenLives");
 			}

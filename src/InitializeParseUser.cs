@@ -219,7 +219,7 @@ public class InitializeParseUser : MonoBehaviour {
 			if(!ParseFacebookUtils.IsLinked(user)){
 				Debug.Log("user linking to facebook "+ParseUser.CurrentUser.IsAuthenticated);
 				Debug.Log("FBUserID::"+FB.UserId);
-				var linkTask = ParseFacebookUtils.LinkAsync(ParseUser.CurrentUser, FB.UserId, FB.AccessToken, FB.AccessTokenExpiresAt).ContinueWith(t => {
+				ParseFacebookUtils.LinkAsync(ParseUser.CurrentUser, FB.UserId, FB.AccessToken, FB.AccessTokenExpiresAt).ContinueWith(t => {
 
 					ParseFacebookUtils.LogInAsync(FB.UserId, FB.AccessToken, FB.AccessTokenExpiresAt).ContinueWith(tt => {
 

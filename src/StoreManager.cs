@@ -112,8 +112,7 @@ public class StoreManager : MonoBehaviour
 
     public static int GET_BOOSTER1_SAVED()
     {
-        int bstr1 = PlayerPrefs.GetInt(BOOSTER_KEY1);
-        return bstr1;
+        return PlayerPrefs.GetInt(BOOSTER_KEY1);
     }
     public static void SET_BOOSTER1(int num)
     {
@@ -149,8 +148,7 @@ public class StoreManager : MonoBehaviour
 
     public static int GET_BOOSTER2_SAVED()
     {
-        int bstr2 = PlayerPrefs.GetInt(BOOSTER_KEY2);
-        return bstr2;
+        return PlayerPrefs.GetInt(BOOSTER_KEY2);
     }
     public static void SET_BOOSTER2(int num)
     {
@@ -181,8 +179,7 @@ public class StoreManager : MonoBehaviour
     }
     public static int GET_BOOSTER3_SAVED()
     {
-        int bstr3 = PlayerPrefs.GetInt(BOOSTER_KEY3);
-        return bstr3;
+        return PlayerPrefs.GetInt(BOOSTER_KEY3);
     }
     public static void SET_BOOSTER3(int num)
     {
