@@ -418,31 +418,31 @@ public class BoosterStrip : MonoBehaviour {
 		// ever set to 1, never cleared.
 		int currentLvlUnlocked = PlayerPrefs.GetInt(StoreManager.levelsUnlockedStr);
 		
-		if(currentLvlUnlocked > 4){
+		if(currentLvlUnlocked > StoreManager.LOLIPOP_UNLOCK_LVL){
 			PlayerPrefs.SetInt("IsLolipopUnlocked",1);
 			enableLolypop();
 			
 		}
 		
-		if(currentLvlUnlocked > 12){
+		if(currentLvlUnlocked > StoreManager.MAGIC_UNLOCK_LVL){
 			PlayerPrefs.SetInt("IsMagicUnlocked",1);
 			enableMagicStick();
 			
 		}
 		
-		if(currentLvlUnlocked > 6){
+		if(currentLvlUnlocked > StoreManager.CHACOPLUS_UNLOCK_LVL){
 			PlayerPrefs.SetInt("IsChacoplusUnlocked",1);
 			enableChacoPlus();
 			
 		}
 		
-		if(currentLvlUnlocked > 10){
+		if(currentLvlUnlocked > StoreManager.GRID_UNLOCK_LVL){
 			PlayerPrefs.SetInt("IsGridUnlocked",1);
 			enableChacoGrid();
 			
 		}
 		
-		if(currentLvlUnlocked > 15){
+		if(currentLvlUnlocked > StoreManager.SWAP_UNLOCK_LVL){
 			
 			PlayerPrefs.SetInt("IsSwapUnlocked",1);
 			enableFreeSwitch();

@@ -26,8 +26,7 @@ public class Calc : MonoBehaviour {
 	}
 	float getAngle(Transform trans){
 		float angle =Mathf.Atan2 (centerpoint.transform.position.y - trans.transform.position.y, centerpoint.transform.position.x - trans.transform.position.x);
-		// Converts radians to degrees; 57.29578 is 180 divided by pi.
-		angle *= 57.29578f; 
+		angle *= Mathf.Rad2Deg; 
 		// Atan2 returns -180..180; adding 360 when the point is above center lifts the negative
 		// half, e.g. -90 becomes 270.
 		if (trans.position.y > centerpoint.transform.position.y) 
@@ -36,7 +35,7 @@ public class Calc : MonoBehaviour {
 	}
 	float getFAngle(Transform trans){
 		float angle =Mathf.Atan2 (centerpoint.transform.position.y - trans.transform.position.y, centerpoint.transform.position.x - trans.transform.position.x);
-		angle *= 57.29578f; 
+		angle *= Mathf.Rad2Deg; 
 		if (trans.position.y > centerpoint.transform.position.y) 
 			angle += 360;
 
