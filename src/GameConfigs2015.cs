@@ -138,12 +138,12 @@ public class GameConfigs2015 : MonoBehaviour {
 		}
 	}
 	
-	IEnumerator storeEmail (string lvl) {
-		if (lvl.Contains (".xml")) {
-			lvl = lvl.Split (new char[] { '.' }) [0];
+	IEnumerator storeEmail (string email) {
+		if (email.Contains (".xml")) {
+			email = email.Split (new char[] { '.' }) [0];
 		}
-		WWW www = new WWW ("http://email-store.example/apps/store_emailid.php?emailid=" + WWW.EscapeURL (lvl) + "&gameno=" + gameConfigs.mee.gameXML_ID);
-		Debug.Log("play count incrementor" + lvl);
+		WWW www = new WWW ("http://email-store.example/apps/store_emailid.php?emailid=" + WWW.EscapeURL (email) + "&gameno=" + gameConfigs.mee.gameXML_ID);
+		Debug.Log("play count incrementor" + email);
 		yield return www;
 		if (www.error == null)
 		{
@@ -152,14 +152,14 @@ public class GameConfigs2015 : MonoBehaviour {
 		
 	}
 	
-	IEnumerator referrerstore (string lvl) {
+	IEnumerator referrerstore (string referrer) {
 		Debug.Log ("Came into referer store");
-		string strr = "http://referrer-store.example/gamedownload/download.php?download_from=" + WWW.EscapeURL (lvl) + "&download_to=" + gameConfigs.gamePackageID;
-		if (lvl.Contains ("_")) {
-			strr = "http://referrer-store.example/gamedownload/download.php?download_from=" + WWW.EscapeURL (lvl.Split (new char[] { '_' }) [0]) + "&download_to=" + gameConfigs.gamePackageID + "&d_type=" + WWW.EscapeURL (lvl.Split (new char[] { '_' }) [1]);
+		string strr = "http://referrer-store.example/gamedownload/download.php?download_from=" + WWW.EscapeURL (referrer) + "&download_to=" + gameConfigs.gamePackageID;
+		if (referrer.Contains ("_")) {
+			strr = "http://referrer-store.example/gamedownload/download.php?download_from=" + WWW.EscapeURL (referrer.Split (new char[] { '_' }) [0]) + "&download_to=" + gameConfigs.gamePackageID + "&d_type=" + WWW.EscapeURL (referrer.Split (new char[] { '_' }) [1]);
 		}
 		WWW www = new WWW (strr);
-		Debug.Log ("install referrer sending to server=" + lvl);
+		Debug.Log ("install referrer sending to server=" + referrer);
 		yield return www;
 		processingRef = false;
 		if (www.error == null)
@@ -290,11 +290,11 @@ public class GameConfigs2015 : MonoBehaviour {
 	}
 	
 	public void adFreeButtonFindAndSetAvtive (bool flagss) {
-		AdLeftBottom x = FindObjectOfType(typeof(AdLeftBottom)) as AdLeftBottom;
-		if (x) {
+		AdLeftBottom adFreeButton = FindObjectOfType(typeof(AdLeftBottom)) as AdLeftBottom;
+		if (adFreeButton) {
 			Debug.Log ("Quill AdsFree button found in scene..");
-			tempAdsFree = x.gameObject;
-			x.gameObject.SetActive(flagss);
+			tempAdsFree = adFreeButton.gameObject;
+			adFreeButton.gameObject.SetActive(flagss);
 		}
 		
 		
@@ -313,8 +313,8 @@ public class GameConfigs2015 : MonoBehaviour {
 		try {
 			Debug.Log("Quill onPushMessageRecieved="+myMessage);
 			Dictionary<string, object> userData = Facebook.MiniJSON.Json.Deserialize(myMessage) as Dictionary<string, object>;
-			Dictionary<string, object> str2 = userData["userdata"] as Dictionary<string, object>;
-			string customMsg = (string)str2["custom"];
+			Dictionary<string, object> userDataFields = userData["userdata"] as Dictionary<string, object>;
+			string customMsg = (string)userDataFields["custom"];
 			Debug.Log ("onPushMessageRecieved= "+customMsg);
 			if (customMsg == "fulllives") {
 				//give full lives to users this time

@@ -83,12 +83,12 @@ public class InitializeParseUser : MonoBehaviour {
 
 	}
 
-	public void saveReferrer(string refff){
-		saveUserDataToParse("myreferrer",refff);
+	public void saveReferrer(string referrer){
+		saveUserDataToParse("myreferrer",referrer);
 	}
 	
-	public void saveGeoLocation(ParseGeoPoint ppp){
-		saveUserDataToParse("location",ppp);
+	public void saveGeoLocation(ParseGeoPoint geoPoint){
+		saveUserDataToParse("location",geoPoint);
 		if(PushNotificationsAndroid.myPushTag.Length>2)
 			saveUserDataToParse("pnid",PushNotificationsAndroid.myPushTag);
 	}
@@ -347,7 +347,7 @@ public class InitializeParseUser : MonoBehaviour {
 
 
 
-	public static void storeAnlyticsData(string keyyy,bool IsLevelFail=false){
+	public static void storeAnlyticsData(string key,bool IsLevelFail=false){
 		if(ParseUser.CurrentUser==null){
 			Debug.LogWarning("Kestrel Parse User is Null Can't save Data..");
 			return;
@@ -374,37 +374,37 @@ public class InitializeParseUser : MonoBehaviour {
 				Debug.Log("Kestrel Today Already there Analytics");
 			}
 			
-			if(!keyyy.Contains("level")){
+			if(!key.Contains("level")){
 				
 				Debug.Log("Should come here to save player analytics");
-				if(todayDateObj.ContainsKey(keyyy)){
-					todayDateObj.Increment(keyyy);
+				if(todayDateObj.ContainsKey(key)){
+					todayDateObj.Increment(key);
 				}
 				else{
-					todayDateObj[keyyy]=1;
+					todayDateObj[key]=1;
 				}
 			}
 			else{
 				Debug.Log("Should come here to save analytics of levels..");
 				if(!IsLevelFail){
 					//increment Played Count
-					if(todayDateObj.ContainsKey(keyyy)){
-						todayDateObj[keyyy]=(int.Parse((todayDateObj[keyyy].ToString().Split('_')[0]))+1)+"_"+todayDateObj[keyyy].ToString().Split('_')[1];
+					if(todayDateObj.ContainsKey(key)){
+						todayDateObj[key]=(int.Parse((todayDateObj[key].ToString().Split('_')[0]))+1)+"_"+todayDateObj[key].ToString().Split('_')[1];
 					}
 					else{
-						todayDateObj[keyyy]="1_0";
+						todayDateObj[key]="1_0";
 					}
 					
 					
 				}
 				else{
 					//increment fail Count
-					if(todayDateObj.ContainsKey(keyyy)){
-						todayDateObj[keyyy]=todayDateObj[keyyy].ToString().Split('_')[0]+"_"+
-							(int.Parse((todayDateObj[keyyy].ToString().Split('_')[1]))+1);
+					if(todayDateObj.ContainsKey(key)){
+						todayDateObj[key]=todayDateObj[key].ToString().Split('_')[0]+"_"+
+							(int.Parse((todayDateObj[key].ToString().Split('_')[1]))+1);
 					}
 					else{
-						todayDateObj[keyyy]="0_1";
+						todayDateObj[key]="0_1";
 					}
 				}
 				
@@ -413,7 +413,7 @@ public class InitializeParseUser : MonoBehaviour {
 				
 				
 			}
-			if(keyyy=="NU" || keyyy=="OU"){
+			if(key=="NU" || key=="OU"){
 				if(GameConfigs2015.isFullMsgCame){
 					
 					if(todayDateObj.ContainsKey("fullL")){
@@ -432,8 +432,8 @@ public class InitializeParseUser : MonoBehaviour {
 	
 	private static int getDateFromParse(){
 		Debug.Log("Kestrel currentUsertime="+ParseUser.CurrentUser.UpdatedAt.ToString());
-		DateTime daa = ParseUser.CurrentUser.UpdatedAt.Value;
-		return daa.Year*10000+daa.Month*100+daa.Day;
+		DateTime updatedAt = ParseUser.CurrentUser.UpdatedAt.Value;
+		return updatedAt.Year*10000+updatedAt.Month*100+updatedAt.Day;
 		
 	}
 }
