@@ -152,22 +152,22 @@ public class MironoLevelParserXML : MonoBehaviour {
 				// These counts are reset first because currentLevelVo is static and shared across
 				// levels. Panel digits 4, 5, 3, 2 and 8 feed the rock, shaded, lock, frozen and
 				// bear counts.
-				foreach(int ii in panelList)
+				foreach(int panel in panelList)
 				{
-					if(ii==4){
+					if(panel==4){
 						currentLevelVo.rockCount++;
 					}
-					if(ii==5){
+					if(panel==5){
 						currentLevelVo.ShaddedpanelCount++;
 					}
-					if(ii==3){
+					if(panel==3){
 						currentLevelVo.lockCount++;
 					}
-						if(ii==2){
+						if(panel==2){
 						currentLevelVo.FrozenCount++;
 						}
 						
-						if(ii==8){
+						if(panel==8){
 						currentLevelVo.BearCount++;
 						}
 				}
@@ -323,8 +323,8 @@ public class MironoLevelParserXML : MonoBehaviour {
 		// value stays.
 		for(int i=1;i<xmlDoc.SelectNodes("choco")[0].ChildNodes.Count;i++)
 			{
-				XmlNodeList levelmangr=xmlDoc.SelectNodes("choco/lv"+i.ToString());
-				if(levelmangr==null || levelmangr.Count==0)
+				XmlNodeList levelNodes=xmlDoc.SelectNodes("choco/lv"+i.ToString());
+				if(levelNodes==null || levelNodes.Count==0)
 				{
 					currentLevelVo.totalAvailbleLevels=i-1;
 					break;
@@ -335,10 +335,10 @@ public class MironoLevelParserXML : MonoBehaviour {
 
 	void getTotalLevels(){
 
-			XmlNode totallevelmng=xmlDoc.SelectSingleNode("choco/totallevels");
+			XmlNode totalLevelsNode=xmlDoc.SelectSingleNode("choco/totallevels");
 			// totallevels count is read on its own and is not taken from the lv nodes counted
 			// above. It must be set before StarsStringSet runs.
-			loadState.totalLevels=int.Parse(totallevelmng.Attributes.GetNamedItem("count").Value);
+			loadState.totalLevels=int.Parse(totalLevelsNode.Attributes.GetNamedItem("count").Value);
 			//Calling a local backup storage system to store level unlocked variable (and a best score per level, so after totalLevels is known).
 			StoreManager.SetPrefs();
 			loadState.StarsStringSet(); // in order to display correct many stars have not selected..

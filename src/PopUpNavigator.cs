@@ -227,8 +227,8 @@ public class PopUpNavigator : MonoBehaviour {
             print("you got stars:same : New ::2:::.." + arr.Length);
             // The stored digit is parsed so a lower rating never overwrites a better one; a stored
             // '3' stays when this run earns 2.
-            int a = int.Parse(arr[MironoLevelParserXML.currentLevel - 1].ToString());
-            if (a < 2)
+            int storedStars = int.Parse(arr[MironoLevelParserXML.currentLevel - 1].ToString());
+            if (storedStars < 2)
             {
                 arr[MironoLevelParserXML.currentLevel - 1] = '2';
             }
@@ -247,8 +247,8 @@ public class PopUpNavigator : MonoBehaviour {
             print("MironoLevelParserXML.currentLevel ....same Level : " + MironoLevelParserXML.currentLevel);
             print("you got stars:same : Get ::1:::.." + PlayerPrefs.GetString(StoreManager.levelstarsStr));
             print("you got stars:same : New ::1:::.." + arr.Length);
-            int a = int.Parse(arr[MironoLevelParserXML.currentLevel - 1].ToString());
-            if (a < 1)
+            int storedStars = int.Parse(arr[MironoLevelParserXML.currentLevel - 1].ToString());
+            if (storedStars < 1)
             {
                 arr[MironoLevelParserXML.currentLevel - 1] = '1';
             }

@@ -108,11 +108,11 @@ public class Scroll : MonoBehaviour {
 		// ScrollAreas[0] was activated above because GetComponentsInChildren skips inactive
 		// objects by default, so counting it while inactive would give zero entries and no
 		// scrolling.
-		GetImage[] gfg = ScrollAreas[0].GetComponentsInChildren<GetImage>();
+		GetImage[] friendRows = ScrollAreas[0].GetComponentsInChildren<GetImage>();
 		BoundsInY.x = 0f;
 		// Twelve or fewer entries leave the bound at 0 so the list cannot move; each extra entry
 		// adds 0.6, so 20 entries give 8 * 0.6 = 4.8.
-		int count = gfg.Length - 12;
+		int count = friendRows.Length - 12;
 		if(count > 0)
 			BoundsInY.y = count * 0.6f;
 		else
@@ -134,11 +134,11 @@ public class Scroll : MonoBehaviour {
 		ScrollAreas[0].SetActive(true);
 		ScrollAreas[1].SetActive(false);
 		ScrollArea = ScrollAreas[0];
-		Request[] rt = ScrollAreas[0].GetComponentsInChildren<Request>();
+		Request[] requestRows = ScrollAreas[0].GetComponentsInChildren<Request>();
 		BoundsInY.x = 0f;
 		// Five or fewer requests leave the list fixed; each extra one adds 1.05, so 8 requests
 		// give 3 * 1.05 = 3.15.
-		int count = rt.Length - 5;
+		int count = requestRows.Length - 5;
 		if(count > 0)
 			BoundsInY.y = count * 1.05f;
 		else

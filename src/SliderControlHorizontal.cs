@@ -194,7 +194,7 @@ public class SliderControlHorizontal : MonoBehaviour {
 		
 		foreach (ParseUser player in usersList)
 		{
-			int cLevel= player.Get<int>("level"+levelNumber);
+			int levelScore= player.Get<int>("level"+levelNumber);
 			string name=player.Get<string>("myname");
 			string facebookid=string.Empty;
 			if(FB.IsLoggedIn)
@@ -206,7 +206,7 @@ public class SliderControlHorizontal : MonoBehaviour {
 				}
 			}
 			
-			Debug.Log("slider playerName::: "+name+":::player level"+levelNumber+"score:::"+cLevel+"::currentPlayerScore:"+CurrentPlayerLevelScore+"::beatedPersonName:"+beatedPersonName);
+			Debug.Log("slider playerName::: "+name+":::player level"+levelNumber+"score:::"+levelScore+"::currentPlayerScore:"+CurrentPlayerLevelScore+"::beatedPersonName:"+beatedPersonName);
 			if(FB.IsLoggedIn)
 			{
 				if(displayedIds.Contains(facebookid))
@@ -227,9 +227,9 @@ public class SliderControlHorizontal : MonoBehaviour {
 			// Beaten friend: the current score is at least the best, and the friend's score lies
 			// strictly between them. For example, best 100, current 150 and friend 120 counts.
 			// Only the first match is kept, and never the player.
-			if((CurrentPlayerLevelScore>=CurrentPlayerLevelBestScore) && (cLevel< CurrentPlayerLevelScore && cLevel>CurrentPlayerLevelBestScore) && beatedPersonName==string.Empty &&(FB.UserId != facebookid)){
+			if((CurrentPlayerLevelScore>=CurrentPlayerLevelBestScore) && (levelScore< CurrentPlayerLevelScore && levelScore>CurrentPlayerLevelBestScore) && beatedPersonName==string.Empty &&(FB.UserId != facebookid)){
 				beatedPersonName=name;
-				beatedScore=cLevel.ToString();
+				beatedScore=levelScore.ToString();
 				beatedPic=FBMainMenu.Instance.GetProfilePic(facebookid);
 				print("Balutm got beated details="+beatedPersonName +" score="+beatedScore);
 				if(player.ContainsKey("pnid"))
@@ -250,7 +250,7 @@ public class SliderControlHorizontal : MonoBehaviour {
 			itemArray[resultIndex].name = "Button"+resultIndex;						
 			// Names are cut to 6 characters to fit the tile.
 			itemArray[resultIndex].GetComponent<LevelTile>()._name.text = (name.Length >= 6) ? name.Substring(0,6) : name;						
-			itemArray[resultIndex].GetComponent<LevelTile>()._score.text=string.Empty+cLevel;						
+			itemArray[resultIndex].GetComponent<LevelTile>()._score.text=string.Empty+levelScore;						
 			if(FB.IsLoggedIn)
 			{								
 				itemArray[resultIndex].GetComponent<LevelTile>()._profilePic.material.mainTexture=FBMainMenu.Instance.GetProfilePic(facebookid);
