@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class BoosterPannelCam : MonoBehaviour {
 
-	Transform[] tt;
+	Transform[] transforms;
 	public static BoosterPannelCam obj;
 
 
@@ -27,9 +27,9 @@ void AfterHelp()
 		
 		gameObject.layer=10;
 
-		tt=gameObject.transform.GetComponentsInChildren<Transform>();
+		transforms=gameObject.transform.GetComponentsInChildren<Transform>();
 
-		foreach(Transform t in tt)
+		foreach(Transform t in transforms)
 		{
 
 			t.gameObject.layer=10;

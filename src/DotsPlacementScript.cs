@@ -73,7 +73,7 @@ public class DotsPlacementScript : MonoBehaviour {
 				if(Math.Round(SliderControlHorizontal.currentFingerPosX, 1) != Math.Round(Input.mousePosition.x, 1))
 				{
 					currentfingerY=Input.mousePosition.y;
-					GetComponents();
+					MoveDots();
 				}
 
 			}
@@ -122,7 +122,7 @@ public class DotsPlacementScript : MonoBehaviour {
 		GameObject.FindWithTag("SLIDER").SetActive(true);
 	}
 
-	void GetComponents()
+	void MoveDots()
 	{
 		float diff=(currentfingerY-Input.mousePosition.y)/horizaontalLimit;
 		int count = bgObject.transform.childCount;

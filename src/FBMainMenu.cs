@@ -388,8 +388,8 @@ public class FBMainMenu :  MonoBehaviour
 	
 	public void ShareLevelComplete()
 	{
-		string message2 = "Matching jewels has never been so much fun! I earned 3 stars in Level " + MironoLevelParserXML.currentLevel + " of Jewels King! Play for FREE to uncover hidden treasures!";
-		FB.Feed(FB.UserId, GAME_URL, GAME_NAME, string.Empty, message2, GAME_ICON_URL, string.Empty, string.Empty, string.Empty, string.Empty, null, ShareCallBack); 	
+		string message = "Matching jewels has never been so much fun! I earned 3 stars in Level " + MironoLevelParserXML.currentLevel + " of Jewels King! Play for FREE to uncover hidden treasures!";
+		FB.Feed(FB.UserId, GAME_URL, GAME_NAME, string.Empty, message, GAME_ICON_URL, string.Empty, string.Empty, string.Empty, string.Empty, null, ShareCallBack); 	
 	}
 	
 	public void ShareOnBeat()

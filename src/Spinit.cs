@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// rott holds the wheel state: 0 speeding up, 1 slowing down, 2 stopped and ready for a click.
+/// wheelState: 0 speeding up, 1 slowing down, 2 stopped and ready for a click.
 /// </summary>
 public class Spinit : MonoBehaviour {
 
@@ -11,7 +11,7 @@ public class Spinit : MonoBehaviour {
 	private int maxparts = 8;
 	private int maxbetamt = 20;
 	private int minbetamt = 5;
-	private int rott = 0 ;
+	private int wheelState = 0 ;
 	public static int spincount;
 	public static int betAmount = 0;
 	public static int betIncrement;
@@ -52,7 +52,7 @@ public class Spinit : MonoBehaviour {
 
 		TotalMoney.GetComponent<TextMesh> ().text = totalmoney.ToString();
 		GetNo.GetComponent<TextMesh> ().text = "?";
-		rott = 2 ;
+		wheelState = 2 ;
 	}
 
 	void OnEnable()
@@ -70,7 +70,7 @@ public class Spinit : MonoBehaviour {
 		if (spincount == 0) {
 			transform.parent.gameObject.SendMessage ("NewAcheivement");
 		}
-		if(rott == 2)
+		if(wheelState == 2)
 		{
 			totalmoney = StoreManager.SHOWCOINS();
 			// A bet of 0 passes this check, so a free spin costs nothing.
@@ -87,7 +87,7 @@ public class Spinit : MonoBehaviour {
 				PlayerPrefs.SetInt ("SpinCount", spincount);
 				BetAmount.GetComponent<TextMesh> ().text = betAmount.ToString();
 				speed = 1f + Random.Range (4f,8f);
-				rott = 0;
+				wheelState = 0;
 			}
 			else
 			{
@@ -136,7 +136,7 @@ public class Spinit : MonoBehaviour {
 								BetAmount.GetComponent<TextMesh> ().text = betAmount.ToString ();
 						}
 				}
-		if(rott == 0)
+		if(wheelState == 0)
 		{
 			// Speed changes per frame, not per second: rising from 5 to 14 takes about 52 frames
 			// and falling back to 0 about 254, so spin length follows the frame rate.
@@ -144,19 +144,19 @@ public class Spinit : MonoBehaviour {
 			speed = speed + 0.175f;
 			if(speed >= 14)
 			{
-				rott = 1 ;
+				wheelState = 1 ;
 			}
 		}
-		if(rott == 1)
+		if(wheelState == 1)
 		{
 			SpinWheel.transform.Rotate(Vector3.forward, -speed);
 			speed = speed -  0.0552f;
 		}
-		if(speed <= 0 && rott != 2)
+		if(speed <= 0 && wheelState != 2)
 		{
 			print ("kkkkkkkkkkkkkkk");
 			speed = 0f;
-			rott = 2 ;
+			wheelState = 2 ;
 			if(spincount <= 1 && betAmount != 0)
 			{
 				betAmount = minbetamt;

@@ -10,13 +10,13 @@ public class TreasureBoxAnimation : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		int num = MironoLevelParserXML.currentLevel/30;
+		int caveIndex = MironoLevelParserXML.currentLevel/30;
 		
-		num = num%6; // only have 5 variations for now
+		caveIndex = caveIndex%6; // only have 5 variations for now
 		
-		if (num > 0){
+		if (caveIndex > 0){
 			foreach (GameObject go in Caves){
-				go.renderer.material.mainTexture = CaveTextures[num];
+				go.renderer.material.mainTexture = CaveTextures[caveIndex];
 			}
 		}
 	}

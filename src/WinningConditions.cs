@@ -156,12 +156,11 @@ public class WinningConditions : MonoBehaviour {
 		EndLevel(true);
 	}
 
-	// b is true when the level is failed.
-	public IEnumerator gameOver(bool b)
+	public IEnumerator gameOver(bool failed)
 	{
 		islevelfinish = true;
 		yield return new WaitForSeconds(1f);
-		EndLevel(b);
+		EndLevel(failed);
 	}
 
 	void EndLevel(bool failed)
