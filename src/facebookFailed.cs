@@ -23,7 +23,7 @@ public class facebookFailed : MonoBehaviour {
 	{
 		print ("failed to login , check your internet connection");
 		iTween.MoveTo (gameObject, iTween.Hash ("z",-0.08741858, "time",0.1, "delay",0.1, "easetype","easeOutBack","isLocal",true));
-		iTween.ScaleTo(gameObject,iTween.Hash("x",0.07885345,"y",0.07885345,"z",0.07885345,"time",2,"delay",0.3,"easetype","easeOutElasticJalteria"));
+		iTween.ScaleTo(gameObject,iTween.Hash("x",0.07885345,"y",0.07885345,"z",0.07885345,"time",2,"delay",0.3,"easetype","easeOutElastic"));
 		iTween.FadeTo (gameObject, iTween.Hash ("alpha",1,"time",0.2,"delay",0.3,"easetype","easeincubic"));
 		// A blurBoardFb object must exist in the scene. It is faded to 0.8 behind the popup and
 		// back to 0 on hide.
